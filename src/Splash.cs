@@ -707,6 +707,9 @@ public class Splash : MonoBehaviour
             PlayerPrefs.SetInt("FCheck", 50);
             PlayerPrefs.SetInt("sound1", 0);
             PlayerPrefs.SetInt("soundImage", 0);
+            // A new player owns the first car and the first bus.
+            PlayerPrefs.SetInt("Car_0Lock", 1);
+            PlayerPrefs.SetInt("Bus_0Lock", 1);
         }
         if (PlayerPrefs.GetInt("allSound") == 1)
         {

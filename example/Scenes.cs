@@ -1,0 +1,357 @@
+// What the Unity editor would hold: each scene's objects with their fields set (placeholders for
+// art), the Resources prefabs and the bundles the download server stand-in serves.
+using System;
+using System.Collections.Generic;
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes {
+
+	// Chosen here once: prices, stats, palette and download URLs of the garage.
+	public static readonly int[] CarXP = { 1000, 4000, 6000, 8000, 10000, 12000, 15000, 18000, 20000 };
+	public static readonly int[] CarCoin = { 10, 40, 60, 80, 100, 120, 150, 180, 200 };
+	public static readonly int[] BusXP = { 1000, 8000, 12000, 16000, 20000 };
+	public static readonly int[] BusCoin = { 10, 80, 120, 160, 200 };
+	static readonly int[] HPCar = { 120, 150, 170, 190, 220, 260, 300, 340, 400 };
+	static readonly int[] TorqueCar = { 200, 240, 270, 300, 340, 380, 420, 470, 520 };
+	static readonly int[] WeightCar = { 1100, 1200, 1250, 1300, 1350, 1400, 1450, 1500, 1550 };
+	static readonly int[] HPBus = { 250, 280, 310, 340, 380 };
+	static readonly int[] TorqueBus = { 900, 1000, 1100, 1200, 1300 };
+	static readonly int[] WeightBus = { 9000, 9500, 10000, 11000, 12000 };
+	public static readonly Color[] Palette = {
+		Color.white, Color.red, Color.green, Color.blue, Color.yellow, Color.black,
+		new Color (1f, 0.5f, 0f), new Color (0.5f, 0f, 0.5f), new Color (0.5f, 0.5f, 0.5f),
+		new Color (0f, 1f, 1f), new Color (1f, 0f, 1f), new Color (0.6f, 0.3f, 0.1f)
+	};
+	// CarUrl[i] serves car i + 2, BusUrl[i] bus i + 2 (the first car and bus ship in Resources).
+	public static string CarUrl (int car) {
+		return "https://downloads.example/vehicles/car" + car + ".unity3d";
+	}
+	public static string BusUrl (int bus) {
+		return "https://downloads.example/vehicles/bus" + bus + ".unity3d";
+	}
+
+	public static void Register () {
+		Engine.Scenes ["Loading_Start"] = LoadingStart;
+		Engine.Scenes ["Splash"] = Splash;
+
+		Engine.Resources ["GarageVehicles/Car1"] = GarageCar ("Car1");
+		Engine.Resources ["GarageVehicles/Car9"] = GarageCar ("Car9");
+		Engine.Resources ["GarageVehicles/Bus1"] = Engine.Prefab ("Bus1");
+		for (int car = 2; car <= 9; car++) {
+			Engine.Bundles [CarUrl (car)] = new Dictionary<string, UnityEngine.Object> {
+				{ "Car" + car + ".prefab", GarageCar ("Car" + car) }
+			};
+		}
+		for (int bus = 2; bus <= 5; bus++) {
+			Engine.Bundles [BusUrl (bus)] = new Dictionary<string, UnityEngine.Object> {
+				{ "Bus" + bus + ".prefab", Engine.Prefab ("Bus" + bus) }
+			};
+		}
+	}
+
+	static GameObject GarageCar (string name) {
+		GameObject car = Engine.Prefab (name);
+		car.AddComponent<CarMaterial> ().CarColorMaterial = new Material { name = name + "_Paint" };
+		return car;
+	}
+
+	// ---------- building blocks
+
+	static GameObject Obj (string name, GameObject parent = null) {
+		GameObject go = new GameObject (name);
+		if (parent)
+			go.transform.SetParent (parent.transform, false);
+		return go;
+	}
+
+	static T Add<T> (string name, GameObject parent = null) where T : Component {
+		return Obj (name, parent).AddComponent<T> ();
+	}
+
+	static UILabel Label (string name, GameObject parent, string text = "") {
+		UILabel label = Add<UILabel> (name, parent);
+		label.text = text;
+		return label;
+	}
+
+	// A label whose text is an I2 term.
+	static UILabel TermLabel (string name, GameObject parent, string term) {
+		UILabel label = Label (name, parent);
+		label.gameObject.AddComponent<Localize> ().Term = term;
+		return label;
+	}
+
+	static T Sprite<T> (string name, GameObject parent) where T : Component {
+		GameObject go = Obj (name, parent);
+		go.AddComponent<UISprite> ();
+		go.AddComponent<UIButton> ();
+		return go.GetComponent<T> ();
+	}
+
+	// A panel the code opens with a TweenScale: closed (scale 0) and tweening from 0 to 1.
+	static TweenScale Popup (string name, GameObject parent) {
+		TweenScale t = Add<TweenScale> (name, parent);
+		t.from = Vector3.zero;
+		t.to = Vector3.one;
+		t.duration = 0.3f;
+		t.transform.localScale = Vector3.zero;
+		t.enabled = false;
+		return t;
+	}
+
+	// The dark backdrop behind a popup.
+	static TweenAlpha Blank (string name, GameObject parent) {
+		GameObject go = Obj (name, parent);
+		go.AddComponent<UISprite> ().alpha = 0;
+		TweenAlpha t = go.AddComponent<TweenAlpha> ();
+		t.from = 0;
+		t.to = 0.7f;
+		t.duration = 0.3f;
+		t.enabled = false;
+		return t;
+	}
+
+	// A panel that slides in from below.
+	static TweenPosition Slide (string name, GameObject parent) {
+		TweenPosition t = Add<TweenPosition> (name, parent);
+		t.from = new Vector3 (0, -800, 0);
+		t.to = Vector3.zero;
+		t.duration = 0.4f;
+		t.transform.localPosition = t.from;
+		t.enabled = false;
+		return t;
+	}
+
+	static Texture2D Art (string name) {
+		return new Texture2D (4, 4) { name = name };
+	}
+
+	// ---------- Loading_Start: the startup loading screen, the music and the ads object
+
+	static void LoadingStart () {
+		GameObject ui = Obj ("Loading_Start");
+		Loading_Start loading = ui.AddComponent<Loading_Start> ();
+		loading.LevelText = Add<Text> ("LevelText", ui);
+		loading.MsgPrint = Add<Text> ("Tip", ui);
+		loading.MsgPrint.gameObject.AddComponent<Localize> ();
+		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
+		loading.Bg = Add<RawImage> ("Background", ui);
+		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+
+		GameObject sound = Obj ("forSound");
+		BGSound bg = sound.AddComponent<BGSound> ();
+		bg.BackGroundSound = Add<AudioSource> ("Music", sound);
+		bg.BackGroundSound.loop = true;
+		bg.ButtonSound = Add<AudioSource> ("Button", sound);
+		bg.HornSound = Add<AudioSource> ("Horn", sound);
+		bg.HornSound.loop = true;
+		bg.BeepSound = Add<AudioSource> ("Beep", sound);
+		bg.BeepSound.loop = true;
+		bg.SeatBelt = Add<AudioSource> ("SeatBelt", sound);
+		bg.Star = Add<AudioSource> ("Star", sound);
+		bg.Congrats = Add<AudioSource> ("Congrats", sound);
+		bg.GameWin = Add<AudioSource> ("GameWin", sound);
+		bg.GameLoose = Add<AudioSource> ("GameLoose", sound);
+		bg.GameOver = Add<AudioSource> ("GameOver", sound);
+		sound.AddComponent<AudioListener> ();
+
+		GoogleMobileAdsDemoScript ads = Add<GoogleMobileAdsDemoScript> ("Ads");
+		ads.AppId = "ca-app-pub-0000000000000000~0000000000";
+		ads.BannerId = "ca-app-pub-0000000000000000/0000000001";
+		ads.InterstitialId = "ca-app-pub-0000000000000000/0000000002";
+		ads.RewardedId = "ca-app-pub-0000000000000000/0000000003";
+	}
+
+	// ---------- Splash: the menu and the garage
+
+	static void Splash () {
+		GameObject root = Obj ("Splash");
+		Splash s = root.AddComponent<Splash> ();
+		FBscript fb = root.AddComponent<FBscript> ();
+		fb.DialogProfilePic = Add<Image> ("ProfilePic", root);
+		PlayServiceExample play = root.AddComponent<PlayServiceExample> ();
+
+		// Home labels
+		s.XP = Label ("XP", root);
+		s.Coins = Label ("Coins", root);
+		s.KMTxt = Label ("KM", root);
+		s.HRTxt = Label ("HR", root);
+		s.LevelText = Label ("Level", root);
+		s.PlayerName = Label ("PlayerName", root);
+		s.Vehicle_Name = TermLabel ("Vehicle_Name", root, "Car");
+
+		// Popups
+		GameObject popups = Obj ("Popups", root);
+		s.TryAgain = Popup ("TryAgain", popups);
+		s.TryAgain_Blank = Blank ("TryAgain_Blank", popups);
+		s.NoInternet = Popup ("NoInternet", popups);
+		s.NoInternet_Blank = Blank ("NoInternet_Blank", popups);
+		s.EnoughXPAnim = Popup ("EnoughXP", popups);
+		s.EnoughXPAnim_Blank = Blank ("EnoughXP_Blank", popups);
+		s.EnoughCoinAnim = Popup ("EnoughCoin", popups);
+		s.EnoughCoinAnim_Blank = Blank ("EnoughCoin_Blank", popups);
+		s.RateUsAnim = Popup ("RateUs", popups);
+		s.RateUsAnim_Blank = Blank ("RateUs_Blank", popups);
+		s.LanguageAnim = Popup ("LanguagePicker", popups);
+		s.LanguageAnim_Blank = Blank ("LanguagePicker_Blank", popups);
+		s.XPAnim = Popup ("XPShop", popups);
+		s.CoinAnim = Popup ("CoinShop", popups);
+
+		// Settings
+		GameObject settings = Obj ("Settings", root);
+		s.Music_Text = TermLabel ("Music", settings, "on");
+		s.Transmission_Text = TermLabel ("Transmission", settings, "AUTO");
+		s.Metrices_Text = Label ("Metrics", settings);
+		s.Language_Text = Label ("Language", settings);
+		s.LanguageName = new[] { "English", "中文", "日本語", "한국어", "Español", "Русский", "العربية" };
+		string[] controllers = { "Steering", "Arrows", "Tilt" };
+		s.Controllers = new UIButton[3];
+		s.Controller_Labels = new UILabel[3];
+		for (int i = 0; i < 3; i++) {
+			s.Controllers [i] = Sprite<UIButton> (controllers [i], settings);
+			s.Controller_Labels [i] = TermLabel (controllers [i] + "_Label", s.Controllers [i].gameObject, controllers [i]);
+		}
+
+		// Shop packs
+		GameObject shop = Obj ("Shop", root);
+		s.Coins_3500 = Sprite<UIButton> ("Coins_3500", shop);
+		s.Coins_3500Label = Label ("Coins_3500Label", s.Coins_3500.gameObject, "$1.99");
+		s.Remove_Ads = Sprite<UIButton> ("Remove_Ads", shop);
+		s.Remove_AdsLabel = Label ("Remove_AdsLabel", s.Remove_Ads.gameObject, "$0.99");
+
+		// Gifts
+		GameObject gifts = Obj ("Gifts", root);
+		s.WatchVideo = Sprite<UISprite> ("WatchVideo_XP", gifts);
+		s.WatchVideo_Coin = Sprite<UISprite> ("WatchVideo_Coin", gifts);
+		s.WatchRewardedVideo_Coin = Sprite<UISprite> ("GiftCoins", gifts);
+		s.FBLike = Sprite<UISprite> ("FBLike", gifts);
+		s.YoutubeSubscribe = Sprite<UISprite> ("YoutubeSubscribe", gifts);
+		s.CoinParticle = Add<ParticleSystem> ("CoinParticle", gifts);
+		s.XPParticle = Add<ParticleSystem> ("XPParticle", gifts);
+
+		// Panels that slide in
+		GameObject panels = Obj ("Panels", root);
+		s.ChooseLevel = Slide ("ChooseLevel", panels);
+		s.ChooseLevel_Arrow = Slide ("ChooseLevel_Arrow", panels);
+		s.FreeRides = Slide ("FreeRides", panels);
+		s.FreeRides_Arrow = Slide ("FreeRides_Arrow", panels);
+		s.Challenges = Slide ("Challenges", panels);
+		s.ChooseLevelBack = Slide ("ChooseLevelBack", panels);
+		s.FreeRidesBack = Slide ("FreeRidesBack", panels);
+		s.ChallangesBack = Slide ("ChallangesBack", panels);
+		s.ChooseVehicleBack = Slide ("ChooseVehicleBack", panels);
+		s.Exit = Slide ("Exit", panels);
+		s.CoinBack = Slide ("CoinBack", panels);
+
+		// Garage
+		GameObject garage = Obj ("Garage", root);
+		s.Cars = new GameObject[9];
+		s.Bus = new GameObject[5];
+		s.HPPowerTxt = Label ("HP", garage);
+		s.TorqueTxt = Label ("Torque", garage);
+		s.TractionTxt = Label ("Traction", garage);
+		s.WeightTxt = Label ("Weight", garage);
+		s.VehicleXPTxt = Label ("Price_XP", garage);
+		s.VehicleCoinTxt = Label ("Price_Coins", garage);
+		s.UnlockVehicleXP = Obj ("Buy_XP", garage);
+		s.UnlockCoinXP = Obj ("Buy_Coins", garage);
+		s.FBShareUnlock = Obj ("FBShare", garage);
+		s.Select = Obj ("Select", garage);
+		s.Paint = Sprite<UISprite> ("Paint", garage);
+		s.HPPower_Car = HPCar;
+		s.Torque_Car = TorqueCar;
+		s.Weight_Car = WeightCar;
+		s.CarXP = CarXP;
+		s.CarCoin = CarCoin;
+		s.HPPower_Bus = HPBus;
+		s.Torque_Bus = TorqueBus;
+		s.Weight_Bus = WeightBus;
+		s.BusXP = BusXP;
+		s.BusCoin = BusCoin;
+		s.Camera = Obj ("GarageCamera", garage).transform;
+		s.CamController = s.Camera.gameObject.AddComponent<CameraController> ();
+		s.CarPos = Obj ("CarPos", garage).transform;
+		s.CarPos.localPosition = new Vector3 (0, 2, -6);
+		s.BusPos = Obj ("BusPos", garage).transform;
+		s.BusPos.localPosition = new Vector3 (0, 4, -12);
+
+		// Downloads
+		s.CarUrl = new string[8];
+		for (int i = 0; i < 8; i++)
+			s.CarUrl [i] = CarUrl (i + 2);
+		s.BusUrl = new string[4];
+		for (int i = 0; i < 4; i++)
+			s.BusUrl [i] = BusUrl (i + 2);
+		s.Cars_Array = new List<GameObject> (new GameObject[9]);
+		s.Bus_Array = new List<GameObject> (new GameObject[5]);
+		s.LeftB = Sprite<UIButton> ("Left", garage);
+		s.RightB = Sprite<UIButton> ("Right", garage);
+		s.loadingObj = Obj ("LoadingObj", garage);
+		s.loadingText = Add<Text> ("LoadingText", s.loadingObj);
+		s.loadingObj.SetActive (false);
+		s.progressObject = Obj ("Progress", garage);
+		s.progressBar = Add<Image> ("ProgressBar", s.progressObject);
+		s.progresstext = Add<Text> ("ProgressText", s.progressObject);
+		s.progressObject.SetActive (false);
+
+		// Paint
+		GameObject paint = Obj ("PaintPanel", root);
+		s.Color_BG = paint.AddComponent<UIPanel> ();
+		s.Color_BG.depth = 1;
+		s.PaintXP = Sprite<UISprite> ("Paint_XP", paint);
+		s.PaintXP_Lbl = Label ("Paint_XP_Price", s.PaintXP.gameObject);
+		s.PaintCoin = Sprite<UISprite> ("Paint_Coins", paint);
+		s.PaintCoin_Lbl = Label ("Paint_Coins_Price", s.PaintCoin.gameObject);
+		CarPaint palette = Add<CarPaint> ("Palette", paint);
+		palette.Color = new GameObject[Palette.Length];
+		for (int i = 0; i < Palette.Length; i++) {
+			UISprite button = Sprite<UISprite> ("Color_" + i, palette.gameObject);
+			button.color = Palette [i];
+			button.gameObject.AddComponent<UICenterOnClick> ();
+			palette.Color [i] = button.gameObject;
+		}
+
+		// Menu tutorial: one collider and hand a step
+		GameObject demo = Obj ("Tutorial", root);
+		string[] steps = { "Demo_Career", "Demo_Select", "Demo_City", "Demo_Level" };
+		s.Buttons = new BoxCollider[steps.Length];
+		s.Hands = new GameObject[steps.Length];
+		for (int i = 0; i < steps.Length; i++) {
+			s.Buttons [i] = Add<BoxCollider> (steps [i], demo);
+			s.Hands [i] = Obj ("Hand_" + i, demo);
+		}
+		s.NotUsed = new[] { Add<BoxCollider> ("Demo_Settings", demo), Add<BoxCollider> ("Demo_Gifts", demo) };
+		s.DemoButton = Obj ("ShowTutorial", demo);
+
+		// More-games icons, one shown at random
+		s.Icons = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			s.Icons [i] = Obj ("Icon_" + i, root);
+			s.Icons [i].SetActive (false);
+		}
+
+		// Google Play saves and boards
+		play.GameName = "SchoolDriving";
+		play.Icon = Art ("SaveIcon");
+		play.ScoreSumit = Blank ("ScoreSubmit_Blank", popups);
+		play.ScoreSumit_1 = Popup ("ScoreSubmit", popups);
+		play.GameSaved = Blank ("GameSaved_Blank", popups);
+		play.GameSaved_1 = Popup ("GameSaved", popups);
+		play.GameLoaded = Blank ("GameLoaded_Blank", popups);
+		play.GameLoaded_1 = Popup ("GameLoaded", popups);
+		play.NotConnected = Blank ("NotConnected_Blank", popups);
+		play.NotConnected_1 = Popup ("NotConnected", popups);
+		play.Loading = Blank ("SaveLoading", popups);
+		play.Round = Add<TweenRotation> ("Round", popups);
+		play.Round.to = new Vector3 (0, 0, -360);
+		play.Round.style = UITweener.Style.Loop;
+		play.Round.gameObject.SetActive (false);
+
+		// The fade before a level loads
+		Fading fade = Add<Fading> ("Fade", root);
+		fade.FadeSprite = fade.gameObject.AddComponent<UISprite> ();
+		fade.FadeSprite.alpha = 0;
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// The "forSound" object: music and sound effects that outlive every scene change.
+/// </summary>
+public class BGSound : MonoBehaviour {
+
+	public AudioSource BackGroundSound;
+	public AudioSource ButtonSound;
+	public AudioSource HornSound;
+	public AudioSource BeepSound;
+	public AudioSource SeatBelt;
+	public AudioSource Star;
+	public AudioSource Congrats;
+	public AudioSource GameWin;
+	public AudioSource GameLoose;
+	public AudioSource GameOver;
+
+	void Awake () {
+		DontDestroyOnLoad (gameObject);
+	}
+
+	public void bgPlay () {
+		BackGroundSound.Play ();
+	}
+
+	public void bgStop () {
+		BackGroundSound.Stop ();
+	}
+
+	public void BTEffect () {
+		ButtonSound.Play ();
+	}
+
+	public void HornPlay () {
+		HornSound.Play ();
+	}
+
+	public void HornStop () {
+		HornSound.Stop ();
+	}
+}

@@ -1,0 +1,41 @@
+// Stand-in for Android Native (Stan's Assets): native dialogs and popups (printed, answered by the host), the status bar and the example base.
+using System;
+using UnityEngine;
+
+public enum AndroidDialogResult { YES, NO, NEUTRAL, CLOSED }
+
+/// <summary>A yes/no dialog: printed when created; the host answers it with Answer (Open is the one waiting).</summary>
+public class AndroidDialog {
+	public static AndroidDialog Open;
+	static AndroidDialog() { Engine.Resetting += () => { Open = null; }; }
+
+	public event Action<AndroidDialogResult> ActionComplete;
+	public string title, message, yes, no;
+
+	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
+
+	public static AndroidDialog Create(string title, string message, string yes, string no) {
+		AndroidDialog d = new AndroidDialog { title = title, message = message, yes = yes, no = no };
+		Engine.Print("Dialog: " + title + ": " + message + " [" + yes + " / " + no + "]");
+		Open = d;
+		return d;
+	}
+
+	public void Answer(AndroidDialogResult result) {
+		if (Open == this) Open = null;
+		Engine.Print("Dialog answered: " + result);
+		if (ActionComplete != null) ActionComplete(result);
+	}
+}
+
+public static class AN_PoupsProxy {
+	public static void showMessage(string title, string message) { Engine.Print("Popup: " + title + ": " + message); }
+}
+
+public static class SA_StatusBar {
+	public static string text = "";
+	static SA_StatusBar() { Engine.Resetting += () => { text = ""; }; }
+}
+
+public class AndroidNativeExampleBase : MonoBehaviour {
+}

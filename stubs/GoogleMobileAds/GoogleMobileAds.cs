@@ -1,0 +1,114 @@
+// Stand-in for the Google Mobile Ads Unity plugin (GoogleMobileAds.Api): banner, interstitial and rewarded video; nothing is fetched.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api {
+	public static class MobileAds {
+		public static string AppId;
+		static MobileAds() { Engine.Resetting += () => { AppId = null; }; }
+		public static void Initialize(string appId) { AppId = appId; }
+	}
+
+	public class AdRequest {
+		public class Builder {
+			public AdRequest Build() { return new AdRequest(); }
+		}
+	}
+
+	public class AdSize {
+		public static readonly AdSize Banner = new AdSize(320, 50);
+		public static readonly AdSize SmartBanner = new AdSize(-1, -2);
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+		public AdSize(int width, int height) { Width = width; Height = height; }
+	}
+
+	public enum AdPosition { Top, Bottom }
+
+	public class Reward : EventArgs {
+		public string Type { get; set; }
+		public double Amount { get; set; }
+	}
+
+	public class BannerView {
+		public static int ShowCalls;
+		static BannerView() { Engine.Resetting += () => { ShowCalls = 0; }; }
+
+		public string AdUnitId { get; private set; }
+		public AdSize Size { get; private set; }
+		public AdPosition Position { get; private set; }
+		public bool IsLoaded { get; private set; }
+		public bool IsShown { get; private set; }
+		bool destroyed;
+
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { AdUnitId = adUnitId; Size = size; Position = position; }
+
+		public void LoadAd(AdRequest request) { if (!destroyed) IsLoaded = true; }
+
+		public void Show() {
+			if (destroyed) return;
+			ShowCalls++;
+			IsShown = true;
+			Engine.Print("Ad: banner shown (" + Position + ")");
+		}
+
+		public void Hide() { IsShown = false; }
+
+		public void Destroy() { destroyed = true; IsShown = false; IsLoaded = false; }
+	}
+
+	/// <summary>A full-screen ad: Show shows the loaded ad, which the player closes at once; it must be loaded again for the next one.</summary>
+	public class InterstitialAd {
+		public static int Shown;
+		static InterstitialAd() { Engine.Resetting += () => { Shown = 0; }; }
+
+		public event EventHandler<EventArgs> OnAdClosed;
+		public string AdUnitId { get; private set; }
+		bool loaded;
+
+		public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+
+		public void LoadAd(AdRequest request) { loaded = true; }
+		public bool IsLoaded() { return loaded; }
+
+		public void Show() {
+			if (!loaded) { Engine.Print("Ad: interstitial not loaded"); return; }
+			loaded = false;
+			Shown++;
+			Engine.Print("Ad: interstitial shown");
+			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+		}
+
+		public void Destroy() { loaded = false; }
+	}
+
+	/// <summary>The rewarded video: Show plays the loaded video through and rewards; load again for the next one.</summary>
+	public class RewardBasedVideoAd {
+		static RewardBasedVideoAd instance;
+		static RewardBasedVideoAd() { Engine.Resetting += () => { instance = null; }; }
+		public static RewardBasedVideoAd Instance { get { if (instance == null) instance = new RewardBasedVideoAd(); return instance; } }
+
+		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed;
+		public event EventHandler<Reward> OnAdRewarded;
+		bool loaded;
+
+		RewardBasedVideoAd() { }
+
+		public void LoadAd(AdRequest request, string adUnitId) {
+			loaded = true;
+			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+		}
+
+		public bool IsLoaded() { return loaded; }
+
+		public void Show() {
+			if (!loaded) { Engine.Print("Ad: rewarded video not loaded"); return; }
+			loaded = false;
+			Engine.Print("Ad: rewarded video played");
+			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
+			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
+			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+		}
+	}
+}

@@ -1,0 +1,105 @@
+// Stand-in for Realistic Car Controller (BoneCracker Games): settings, car controller, camera and the UI parts the scripts use.
+using System.Collections;
+using UnityEngine;
+
+/// <summary>Project-wide RCC settings (a plain singleton here, new after Engine.Reset).</summary>
+public class RCC_Settings {
+	public enum Units { KMH, MPH }
+	public enum UIType { UI, NGUI, None }
+
+	static RCC_Settings instance;
+	static RCC_Settings() { Engine.Resetting += () => { instance = null; }; }
+	public static RCC_Settings Instance { get { if (instance == null) instance = new RCC_Settings(); return instance; } }
+
+	public bool useAutomaticGear = true;
+	public Units units = Units.KMH;
+	public UIType uiType = UIType.UI;
+	public bool useAccelerometerForSteering = false;
+	public bool useSteeringWheelForSteering = false;
+}
+
+/// <summary>The car: no physics; the host drives speed and the inputs, the car keeps its own state.</summary>
+public class RCC_CarControllerV3 : MonoBehaviour {
+	public enum IndicatorsOn { Off, Right, Left, All }
+
+	public delegate void onRCCPlayerSpawned(RCC_CarControllerV3 RCC);
+	public static event onRCCPlayerSpawned OnRCCPlayerSpawned;
+	static RCC_CarControllerV3() { Engine.Resetting += () => { OnRCCPlayerSpawned = null; }; }
+	internal static void RaisePlayerSpawned(RCC_CarControllerV3 car) { if (OnRCCPlayerSpawned != null) OnRCCPlayerSpawned(car); }
+
+	public bool canControl = true;
+	public bool AIController = false;
+
+	public float gasInput, brakeInput, steerInput, handbrakeInput;
+	public float speed;
+	public float maxspeed = 220f;
+	public float engineTorque = 2000f;
+	public float brakeTorque = 2000f;
+	public float engineRPM;
+	public float minEngineRPM = 1000f, maxEngineRPM = 7000f;
+	public bool engineRunning = false;
+
+	public bool semiAutomaticGear = false;
+	public int currentGear = 0;
+	public int direction = 1;
+	public bool changingGear = false;
+	public float gearShiftingDelay = .35f;
+
+	public IndicatorsOn indicatorsOn = IndicatorsOn.Off;
+	public bool lowBeamHeadLightsOn, highBeamHeadLightsOn;
+
+	void Update() {
+		if (speed > maxspeed) speed = maxspeed;
+		engineRPM = engineRunning ? minEngineRPM + (maxEngineRPM - minEngineRPM) * (maxspeed > 0f ? Mathf.Clamp01(Mathf.Abs(speed) / maxspeed) : 0f) : 0f;
+	}
+
+	public void KillOrStartEngine() { engineRunning = !engineRunning; }
+
+	/// <summary>Shifts after gearShiftingDelay: -1 is reverse, 0 and up are forward gears.</summary>
+	public IEnumerator ChangingGear(int gear) {
+		changingGear = true;
+		yield return new WaitForSeconds(gearShiftingDelay);
+		if (gear == -1) { currentGear = 0; direction = -1; }
+		else { currentGear = gear; direction = 1; }
+		changingGear = false;
+	}
+
+	/// <summary>Puts the car back on its wheels, standing still.</summary>
+	public void ResetCar() {
+		transform.rotation = Quaternion.Euler(0f, transform.eulerAngles.y, 0f);
+		speed = 0f;
+	}
+}
+
+/// <summary>The player camera: follows the car it is given.</summary>
+public class RCC_Camera : MonoBehaviour {
+	public RCC_CarControllerV3 playerCar;
+	public float TPSDistance = 6f, TPSHeight = 2f;
+
+	public void SetPlayerCar(GameObject player) {
+		playerCar = player.GetComponent<RCC_CarControllerV3>();
+		if (playerCar != null) RCC_CarControllerV3.RaisePlayerSpawned(playerCar);
+	}
+
+	void Update() {
+		if (!playerCar) return;
+		Transform car = playerCar.transform;
+		transform.position = car.position - car.forward * TPSDistance + Vector3.up * TPSHeight;
+		transform.LookAt(car);
+	}
+}
+
+public class RCC_ProtectCameraFromWallClip : MonoBehaviour {
+	public bool Vibrate;
+}
+
+public class RCC_MobileButtons : MonoBehaviour {
+	public static bool SpeedLimit;
+	static RCC_MobileButtons() { Engine.Resetting += () => { SpeedLimit = false; }; }
+}
+
+/// <summary>A dashboard toggle; Check() re-reads the car's state (the stand-in counts the checks).</summary>
+public class RCC_UIDashboardButton : MonoBehaviour {
+	public int CheckCount;
+	public void Check() { CheckCount++; }
+}
