@@ -14,6 +14,7 @@ public class Host {
 	// Contacts the player's vehicle is in: each frame of a wait sends OnTriggerStay for them.
 	readonly List<GameObject> contacts = new List<GameObject> ();
 	Dictionary<string, string> screen = new Dictionary<string, string> ();
+	readonly Dictionary<Animation, int> played = new Dictionary<Animation, int> ();
 	string scene;
 
 	/// <summary>
@@ -200,7 +201,7 @@ public class Host {
 	public static SortedDictionary<string, string> Screen () {
 		var s = new SortedDictionary<string, string> (StringComparer.Ordinal);
 		foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel> ())
-			if (l.enabled)
+			if (l.enabled && l.alpha > 0)
 				s [Key (s, l.name)] = l.text;
 		foreach (UnityEngine.UI.Text t in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text> ())
 			s [Key (s, t.name)] = t.text;
@@ -236,6 +237,14 @@ public class Host {
 			if (item.Key.StartsWith ("panel ") && !now.ContainsKey (item.Key))
 				Engine.Print (item.Key + ": closed");
 		screen = new Dictionary<string, string> (now);
+		// A message label shows while its Animation plays.
+		foreach (Animation a in UnityEngine.Object.FindObjectsOfType<Animation> ()) {
+			played.TryGetValue (a, out int seen);
+			UILabel label = a.GetComponent<UILabel> ();
+			for (int i = seen; i < a.Played.Count; i++)
+				Engine.Print (label ? "message: " + label.text : a.name + " plays " + a.Played [i]);
+			played [a] = a.Played.Count;
+		}
 	}
 }
 

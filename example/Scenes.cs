@@ -49,6 +49,7 @@ public static class Scenes {
 				{ "Bus" + bus + ".prefab", Engine.Prefab ("Bus" + bus) }
 			};
 		}
+		RegisterLevels ();
 	}
 
 	static GameObject GarageCar (string name) {
@@ -349,9 +350,341 @@ public static class Scenes {
 		play.Round.style = UITweener.Style.Loop;
 		play.Round.gameObject.SetActive (false);
 
+		LevelButtons (s);
+
 		// The fade before a level loads
 		Fading fade = Add<Fading> ("Fade", root);
 		fade.FadeSprite = fade.gameObject.AddComponent<UISprite> ();
 		fade.FadeSprite.alpha = 0;
+	}
+
+	// ---------- Levels: Loading, PlayArea and the city scenes
+
+	// The city scenes Loading picks, by city and weather (night or day).
+	public static readonly string[] CityScenes = {
+		"City1_01", "City1_Day", "City2_Night", "City2_Day", "Desert", "Desert _Day",
+		"Greenery", "Greenery_Day", "Desert_2", "Desert_2_Day", "Snow", "Snow_Day"
+	};
+	// Chosen here once: the city each challenge's spot lies in, and the challenges' XP.
+	public static readonly int[] ChallengeCity = { 1, 2, 3, 3, 1, 2, 5, 2 };
+	static readonly int[] ChallengeScore = { 800, 900, 1000, 1100, 1200, 1300, 1400, 1500 };
+	const int ArrowsALevel = 6;
+	// The paint of the two cars that ship in Resources, shared by their prefabs and PlayArea.
+	static Material Car1Paint, Car9Paint;
+	static GameObject ParkPlace;
+
+	static void RegisterLevels () {
+		Engine.Scenes ["Loading"] = Loading;
+		Engine.Scenes ["PlayArea"] = PlayArea;
+		foreach (string city in CityScenes)
+			Engine.Scenes [city] = City;
+		Car1Paint = new Material { name = "Car_1_Paint" };
+		Car9Paint = new Material { name = "Car_9_Paint" };
+		Engine.Resources ["Car/Car_1"] = Vehicle ("Car_1", Car1Paint);
+		Engine.Resources ["Car/Car_9"] = Vehicle ("Car_9", Car9Paint);
+		Engine.Resources ["Bus/Bus_1"] = Vehicle ("Bus_1", null);
+		for (int car = 2; car <= 9; car++)
+			Engine.Bundles [CarUrl (car)] ["Car_" + car + ".prefab"] = Vehicle ("Car_" + car, new Material { name = "Car_" + car + "_Paint" });
+		for (int bus = 2; bus <= 5; bus++)
+			Engine.Bundles [BusUrl (bus)] ["Bus_" + bus + ".prefab"] = Vehicle ("Bus_" + bus, null);
+		for (int city = 1; city <= 6; city++)
+			for (int level = 1; level <= 6; level++)
+				Engine.Resources ["Arrows/City_" + city + "/Level_" + level] = ArrowSet ("Level_" + level);
+		for (int n = 1; n <= 8; n++)
+			Engine.Resources ["Arrows/Challenges/Challenge_" + n] = ArrowSet ("Challenge_" + n);
+		ParkPlace = Engine.Prefab ("ParkPlace");
+		Zone ("Bay", "ParkingPlace", ParkPlace);
+	}
+
+	// A drivable vehicle: the RCC controller, its body, the parking sensor and the GameWin trigger.
+	static GameObject Vehicle (string name, Material paint) {
+		GameObject v = Engine.Prefab (name);
+		v.AddComponent<Rigidbody> ();
+		Collider body = v.AddComponent<BoxCollider> ();
+		RCC_CarControllerV3 rcc = v.AddComponent<RCC_CarControllerV3> ();
+		rcc.maxspeed = name.StartsWith ("Bus") ? 100 : 160;
+		VehicleDrive drive = v.AddComponent<VehicleDrive> ();
+		drive.HeadLight = new[] { Obj ("HeadLight_L", v), Obj ("HeadLight_R", v) };
+		foreach (GameObject light in drive.HeadLight) {
+			light.AddComponent<Light> ();
+			light.SetActive (false);
+		}
+		drive.Wipers = new[] { Add<Animator> ("Wiper", v) };
+		drive.RPMNeedle = Obj ("RPMNeedle", v);
+		drive.KMNeedle = Obj ("KMNeedle", v);
+		GameObject sensor = Obj ("Sensor", v);
+		BoxCollider sensorTrigger = sensor.AddComponent<BoxCollider> ();
+		sensorTrigger.isTrigger = true;
+		drive.SenorTrigger = sensorTrigger;
+		Detector detector = sensor.AddComponent<Detector> ();
+		detector.Player = v.transform;
+		detector.Player_Col = body;
+		detector.LeftRay = Obj ("LeftRay", sensor).transform;
+		detector.RightRay = Obj ("RightRay", sensor).transform;
+		Zone ("GameWin", "Untagged", v).AddComponent<GameWin> ();
+		if (paint != null)
+			v.AddComponent<CarMaterial> ().CarColorMaterial = paint;
+		return v;
+	}
+
+	// Guide arrows "0", "1", ... each a trigger tagged "Arrow", shown by the Arrow script.
+	static GameObject ArrowSet (string name) {
+		GameObject set = Engine.Prefab (name);
+		Arrow arrow = set.AddComponent<Arrow> ();
+		ArrowTex tex = set.AddComponent<ArrowTex> ();
+		arrow.Arrows = new GameObject[ArrowsALevel];
+		tex.Mat = new MeshRenderer[ArrowsALevel];
+		for (int i = 0; i < ArrowsALevel; i++) {
+			arrow.Arrows [i] = Zone (i.ToString (), "Arrow", set);
+			tex.Mat [i] = arrow.Arrows [i].AddComponent<MeshRenderer> ();
+			tex.Mat [i].sharedMaterial = new Material { name = "Arrow" };
+			arrow.Arrows [i].SetActive (false);
+		}
+		return set;
+	}
+
+	// A trigger zone with a tag.
+	static GameObject Zone (string name, string tag, GameObject parent = null) {
+		GameObject zone = Obj (name, parent);
+		zone.tag = tag;
+		zone.AddComponent<BoxCollider> ().isTrigger = true;
+		return zone;
+	}
+
+	static void Loading () {
+		GameObject ui = Obj ("Loading");
+		Loading loading = ui.AddComponent<Loading> ();
+		loading.LevelText = Add<Text> ("LevelText", ui);
+		loading.MsgPrint = Add<Text> ("Tip", ui);
+		loading.MsgPrint.gameObject.AddComponent<Localize> ();
+		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
+		loading.Bg = Add<RawImage> ("Background", ui);
+		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+	}
+
+	// A HUD widget under its own parent panel.
+	static UISprite Widget (string name, GameObject hud, string spriteName = "") {
+		UISprite sprite = Add<UISprite> (name, Obj (name + "_Panel", hud));
+		sprite.spriteName = spriteName;
+		sprite.gameObject.AddComponent<UIButton> ();
+		return sprite;
+	}
+
+	// A result or tutorial panel: a TweenScale popup under its own parent, which starts hidden.
+	static TweenScale Panel (string name, GameObject parent) {
+		GameObject panel = Obj (name + "_Panel", parent);
+		TweenScale popup = Popup (name, panel);
+		panel.SetActive (false);
+		return popup;
+	}
+
+	static TweenColor Blink (UISprite sprite) {
+		TweenColor t = sprite.gameObject.AddComponent<TweenColor> ();
+		t.from = Color.white;
+		t.to = new Color (1f, 0.5f, 0f);
+		t.duration = 0.5f;
+		t.style = UITweener.Style.PingPong;
+		t.enabled = false;
+		return t;
+	}
+
+	static void PlayArea () {
+		GameObject root = Obj ("PlayArea");
+		PlayArea pa = root.AddComponent<PlayArea> ();
+		CityLevel level = root.AddComponent<CityLevel> ();
+		Fading fade = root.AddComponent<Fading> ();
+		fade.FadeSprite = Add<UISprite> ("Fade", root);
+		fade.FadeSprite.alpha = 0;
+		level.ParkPlace = ParkPlace;
+		level.Rain = Obj ("Rain");
+		level.Rain.SetActive (false);
+		level.Snow = Obj ("Snow");
+		level.Snow.SetActive (false);
+		level.Water = new Material { name = "Water" };
+
+		GameObject cam = Obj ("RCCCamera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera> ();
+		cam.AddComponent<RCC_Camera> ();
+		RCC_ProtectCameraFromWallClip clip = cam.AddComponent<RCC_ProtectCameraFromWallClip> ();
+		pa.CV = Add<Camera_Vibrate> ("CameraShake", cam);
+		pa.CV.RccPro = clip;
+		pa.CV.shakeDuration = 0;
+
+		pa.Traffic = Add<TSTrafficSpawner> ("TrafficSpawner");
+		pa.City1_Vehicles = Traffic ("Sedan", "Taxi", "Van");
+		pa.City2_Vehicles = Traffic ("Sedan", "Truck");
+		pa.Vehicles = Traffic ("Jeep", "Pickup", "Truck", "Van");
+		pa.AQ = Add<net.krej.AutoQualityChooser.AutoQualityChooser> ("AutoQuality");
+		pa.CarPaint = Palette;
+		pa.Carmat = new[] { Car1Paint, Car9Paint };
+		pa.ChallengeScore = ChallengeScore;
+
+		// HUD
+		GameObject hud = Obj ("HUD", root);
+		pa.PlayAreaMenu = hud;
+		pa.XPTxt = Label ("XP", hud);
+		pa.TimerTxt = Label ("Timer", hud);
+		pa.KMHTxt = Label ("KMH", hud);
+		pa.MeterBox = Obj ("MeterBox", hud);
+		pa.InteriorBox = Obj ("InteriorBox", hud);
+		pa.Interior_XPTxt = Label ("Interior_XP", pa.InteriorBox);
+		pa.Interior_TimerTxt = Label ("Interior_Timer", pa.InteriorBox);
+		pa.Interior_KMHTxt = Label ("Interior_KMH", pa.InteriorBox);
+		pa.InteriorSprites = new[] { Slide ("Interior_Dashboard", pa.InteriorBox), Slide ("Interior_Wheel", pa.InteriorBox) };
+		pa.T_Lights = Obj ("T_Lights", hud);
+		pa.TrafficLights = new[] { Add<UISprite> ("T_Red", pa.T_Lights), Add<UISprite> ("T_Yellow", pa.T_Lights), Add<UISprite> ("T_Green", pa.T_Lights) };
+		pa.Wiper = Widget ("Wiper", hud, "wiper");
+		pa.AutoStart = Widget ("AutoStart", hud, "start stop");
+		pa.SeatBelt = Widget ("SeatBelt", hud);
+		pa.Seatbelt_MeterBox = Widget ("Seatbelt_MeterBox", hud);
+		pa.HeadLight = Widget ("HeadLight", hud, "switch 1");
+		pa.GearBoxImg = Widget ("GearBox", hud, "gear box");
+		pa.GearButton = Widget ("GearButton", hud);
+		pa.BrakeLights = Widget ("BrakeLights", hud);
+		pa.Sport = Widget ("Sport", hud, "start stop");
+		pa.SpeedLimit = Widget ("SpeedLimit", hud, "car speed limit BT 1");
+		pa.FuelBar = Widget ("FuelBar", hud);
+		pa.Left_Indicator_Sprite = Widget ("Left_Indicator", hud, "left arrow 1");
+		pa.Right_Indicator_Sprite = Widget ("Right_Indicator", hud, "ri8 arrow 1");
+		pa.Left_Indicator = Blink (pa.Left_Indicator_Sprite);
+		pa.Right_Indicator = Blink (pa.Right_Indicator_Sprite);
+		pa.Brake_Lights = Blink (pa.BrakeLights);
+		pa.Dis_Front = Obj ("Dis_Front", hud);
+		pa.Front_dis = Label ("Front_dis", pa.Dis_Front);
+		pa.Front_Left = Add<UISprite> ("Front_Left", pa.Dis_Front);
+		pa.Front_Right = Add<UISprite> ("Front_Right", pa.Dis_Front);
+		pa.Dis_Back = Obj ("Dis_Back", hud);
+		pa.Back_dis = Label ("Back_dis", pa.Dis_Back);
+		pa.Back_Left = Add<UISprite> ("Back_Left", pa.Dis_Back);
+		pa.Back_Right = Add<UISprite> ("Back_Right", pa.Dis_Back);
+		pa.TurnAround = Popup ("TurnAround", hud);
+
+		// Messages, played one at a time by their Animation
+		string[] messages = {
+			"Fasten your seatbelt! -100 XP", "Seatbelt on +250 XP", "Solid line crossed -50 XP",
+			"Red light -100 XP", "Green light +200 XP", "No indicator -20 XP", "Indicator used +100 XP",
+			"Crash -100 XP", "Over 45 -30 XP", "Over 60 -30 XP", "Over 75 -30 XP", "Careful!",
+			"Off road -200 XP"
+		};
+		GameObject msgs = Obj ("Messages", hud);
+		pa.MspPrint = new UILabel[messages.Length];
+		for (int i = 0; i < messages.Length; i++) {
+			pa.MspPrint [i] = Label ("Msg_" + i, msgs, messages [i]);
+			pa.MspPrint [i].alpha = 0;
+			pa.MspPrint [i].gameObject.AddComponent<Animation> ();
+		}
+
+		// Panels
+		GameObject panels = Obj ("Panels", root);
+		pa.PauseMenu = Panel ("Pause", panels);
+		pa.LowFuelOver = Panel ("FuelOver", panels);
+		pa.WatchVideoRefuel = Sprite<UISprite> ("Refuel_Video", pa.LowFuelOver.gameObject);
+		pa.RouteCompleted = Panel ("RouteCompleted", panels);
+		GameObject done = pa.RouteCompleted.gameObject;
+		pa.MistakesTxt = Label ("Mistakes", done);
+		pa.TotalXpTxt = Label ("TotalXP", done);
+		pa.TotalTimeTxt = Label ("TotalTime", done);
+		pa.LevelNoTxt = Label ("LevelNo", done);
+		pa.Label_Task = TermLabel ("Task", done, "Level");
+		pa.WatchVideoDoubleXP = Sprite<UISprite> ("DoubleXP_Video", done);
+		pa.EarnXP = Add<ParticleSystem> ("EarnXP", done);
+		pa.Stars = new UISprite[3];
+		for (int i = 0; i < 3; i++) {
+			pa.Stars [i] = Add<UISprite> ("Star_" + (i + 1), done);
+			TweenScale star = pa.Stars [i].gameObject.AddComponent<TweenScale> ();
+			star.from = Vector3.zero;
+			star.to = Vector3.one;
+			star.duration = 0.3f;
+			star.transform.localScale = Vector3.zero;
+			star.enabled = false;
+		}
+		pa.RouteFailed = Panel ("RouteFailed", panels);
+		pa.Failed_MistakesTxt = Label ("Failed_Mistakes", pa.RouteFailed.gameObject);
+		pa.Failed_TotalXpTxt = Label ("Failed_TotalXP", pa.RouteFailed.gameObject);
+		pa.Failed_TotalTimeTxt = Label ("Failed_TotalTime", pa.RouteFailed.gameObject);
+		pa.NoInternetAnim = Panel ("NoInternet", panels);
+		pa.NoInternetAnimBG = Blank ("NoInternet_Blank", pa.NoInternetAnim.transform.parent.gameObject);
+		GameObject challenge = Obj ("Challenge_Panel", panels);
+		pa.Challeges = Popup ("ChallengeTask", challenge);
+		pa.ChallegesAnimBG = Blank ("ChallengeTask_Blank", challenge);
+		pa.Challenge_Label = TermLabel ("Challenge", pa.Challeges.gameObject, "");
+		challenge.SetActive (false);
+		pa.TryAgain = Popup ("TryAgain", panels);
+		pa.TryAgain_Blank = Blank ("TryAgain_Blank", panels);
+		pa.TutorialMenu = new TweenScale[4];
+		for (int i = 0; i < pa.TutorialMenu.Length; i++)
+			pa.TutorialMenu [i] = Panel ("Tutorial_" + i, panels);
+
+		// Play tutorial: 29 steps, one collider and hand a step, and three later hints
+		GameObject demo = Obj ("PlayTutorial", root);
+		pa.Buttons = new BoxCollider[29];
+		for (int i = 0; i < pa.Buttons.Length; i++)
+			pa.Buttons [i] = Add<BoxCollider> ("PlayDemo_" + i, demo);
+		pa.Hands = new GameObject[32];
+		for (int i = 0; i < pa.Hands.Length; i++)
+			pa.Hands [i] = Obj ("PlayHand_" + i, demo);
+		pa.NotUsed = new[] { Add<BoxCollider> ("PlayDemo_Pause", demo), Add<BoxCollider> ("PlayDemo_Camera", demo) };
+	}
+
+	static TSTrafficSpawner.TSSpawnVehicles[] Traffic (params string[] models) {
+		var cars = new TSTrafficSpawner.TSSpawnVehicles[models.Length];
+		for (int i = 0; i < models.Length; i++)
+			cars [i] = new TSTrafficSpawner.TSSpawnVehicles { model = Engine.Prefab ("Traffic_" + models [i]) };
+		return cars;
+	}
+
+	// One builder for every city scene: traffic, Weather Maker and the level's zones.
+	static void City () {
+		Add<TSMainManager> ("TrafficManager");
+		GameObject weather = Obj ("WeatherMaker");
+		weather.AddComponent<DigitalRuby.WeatherMaker.WeatherMakerScript> ();
+		Add<DigitalRuby.WeatherMaker.WeatherMakerSkySphereScript> ("SkySphere", weather).Moon = Obj ("Moon", weather);
+		Add<DigitalRuby.WeatherMaker.WeatherMakerConfigurationScript> ("Configuration", weather).CloudDropdown = Add<Dropdown> ("CloudDropdown", weather);
+		Add<DigitalRuby.WeatherMaker.WeatherMakerDayNightCycleScript> ("DayNight", weather);
+		Add<DigitalRuby.WeatherMaker.WeatherMakerThunderAndLightningScript> ("Lightning", weather);
+
+		GameObject zones = Obj ("Zones");
+		Zone ("Limit30", "Limit30", zones);
+		Zone ("Limit45", "Limit45", zones);
+		Zone ("Limit60", "Limit60", zones);
+		Zone ("Blinker", "Blinker", zones);
+		Zone ("OffRoad", "OffRoad", zones);
+		Zone ("SolidLine", "Solid Line", zones);
+		Zone ("Water", "Water", zones);
+		TrafficLight ("RedLight", TSTrafficLight.LightType.Red, zones);
+		TrafficLight ("GreenLight", TSTrafficLight.LightType.Green, zones);
+		Obj ("Wall", zones).AddComponent<BoxCollider> ();
+		Zone ("Obstacle", "Untagged", zones);
+	}
+
+	// A traffic light showing one colour: its zone arms the check, its signal line judges it.
+	static void TrafficLight (string name, TSTrafficLight.LightType shown, GameObject parent) {
+		TSTrafficLight light = Add<TSTrafficLight> (name, parent);
+		light.lights = new[] {
+			new TSTrafficLight.TSLight { lightType = TSTrafficLight.LightType.Red },
+			new TSTrafficLight.TSLight { lightType = TSTrafficLight.LightType.Yellow },
+			new TSTrafficLight.TSLight { lightType = TSTrafficLight.LightType.Green }
+		};
+		light.lightToPlay = (int)shown;
+		Zone (name + "_Zone", "TrafficLight", light.gameObject);
+		Zone (name + "_Signal", "BrakeSignal", light.gameObject);
+	}
+
+	// The level, challenge and free-ride buttons of the mode panels.
+	static void LevelButtons (Splash s) {
+		for (int city = 1; city <= 6; city++) {
+			for (int level = 1; level <= 6; level++) {
+				LevelSelect button = Add<LevelSelect> ("City" + city + "_Level" + level, s.ChooseLevel.gameObject);
+				button.City = city;
+				button.Level = level;
+			}
+			Add<LevelSelect> ("FreeRide_City" + city, s.FreeRides.gameObject).City = city;
+		}
+		for (int n = 1; n <= 8; n++) {
+			LevelSelect button = Add<LevelSelect> ("Challenge_" + n, s.Challenges.gameObject);
+			button.Challenge = n;
+			button.City = ChallengeCity [n - 1];
+		}
 	}
 }

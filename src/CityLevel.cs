@@ -51,8 +51,7 @@ public class CityLevel : MonoBehaviour
             else
             {
                 // Started by name, so the string must match the method name exactly. In this path
-                // Player is set only after the bundle request finishes, which can be after Start
-                // has run.
+                // Player is set, and handed to PlayArea, when the bundle request finishes.
                 StartCoroutine("CarAssetVehicle");
             }
         }
@@ -67,8 +66,8 @@ public class CityLevel : MonoBehaviour
             }
             else
             {
-                // Same name-based start as the car path; Player stays unassigned until the bundle
-                // load completes.
+                // Same name-based start as the car path; Player is set and handed to PlayArea when
+                // the bundle load completes.
                 StartCoroutine("BusAssetVehicle");
             }
         }
@@ -116,6 +115,7 @@ public class CityLevel : MonoBehaviour
         download.Dispose();
         // Placement happens only after instantiation, because it writes to Player's transform.
         SetCarPosition();
+        GetComponent<PlayArea>().SetScripts(Player);
         // The subtraction runs before the string concatenation. For example, Vehicle_No 5 gives
         // the key "4_CurrentColor", so colour keys are numbered one below the vehicle number.
         string currentcolor = PlayerPrefs.GetInt("Vehicle_No") - 1 + "_CurrentColor";
@@ -141,6 +141,7 @@ public class CityLevel : MonoBehaviour
         bundle.Unload(false);
         download.Dispose();
         SetBusPosition();
+        GetComponent<PlayArea>().SetScripts(Player);
     }
 
     /// <summary>
@@ -503,12 +504,15 @@ public class CityLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Passes Player to PlayArea. For vehicles loaded from the bundle, Player is assigned only when
-    /// the coroutine finishes, so its value here depends on whether the load has already completed.
+    /// Passes Player to PlayArea. A vehicle loaded from the bundle is passed by its coroutine when
+    /// the load completes.
     /// </summary>
     void Start()
     {
-        GetComponent<PlayArea>().SetScripts(Player);
+        if (Player)
+        {
+            GetComponent<PlayArea>().SetScripts(Player);
+        }
     }
 
     /// <summary>
