@@ -378,6 +378,7 @@ public static class Scenes {
 		Engine.Scenes ["PlayArea"] = PlayArea;
 		foreach (string city in CityScenes)
 			Engine.Scenes [city] = City;
+		Engine.Scenes ["WeatherMakerDemoScene2D"] = WeatherMakerDemo2D;
 		Car1Paint = new Material { name = "Car_1_Paint" };
 		Car9Paint = new Material { name = "Car_9_Paint" };
 		Engine.Resources ["Car/Car_1"] = Vehicle ("Car_1", Car1Paint);
@@ -424,7 +425,20 @@ public static class Scenes {
 		Zone ("GameWin", "Untagged", v).AddComponent<GameWin> ();
 		if (paint != null)
 			v.AddComponent<CarMaterial> ().CarColorMaterial = paint;
+		else
+			BusInterior (v);
 		return v;
+	}
+
+	// The bus dashboard: needles and lamps that follow the player's bus.
+	static void BusInterior (GameObject bus) {
+		Bus_Interior dash = Add<Bus_Interior> ("Interior", bus);
+		dash.RPMNeedle = Obj ("Interior_RPMNeedle", dash.gameObject);
+		dash.KMHNeedle = Obj ("Interior_KMHNeedle", dash.gameObject);
+		dash.LeftIndicator = new Material { name = "LeftIndicator" };
+		dash.RightIndicator = new Material { name = "RightIndicator" };
+		dash.ParkLight = new Material { name = "ParkLight" };
+		dash.Headlight = new Material { name = "Headlight" };
 	}
 
 	// Guide arrows "0", "1", ... each a trigger tagged "Arrow", shown by the Arrow script.
@@ -460,6 +474,17 @@ public static class Scenes {
 		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
 		loading.Bg = Add<RawImage> ("Background", ui);
 		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+		Add<RotateBus> ("Spinner", ui).RotationValue = -180;
+	}
+
+	// The Weather Maker 2D demo: an orthographic main camera that the arrow keys move.
+	static void WeatherMakerDemo2D () {
+		GameObject cam = Obj ("Main Camera");
+		cam.tag = "MainCamera";
+		Camera camera = cam.AddComponent<Camera> ();
+		camera.orthographic = true;
+		camera.orthographicSize = 5;
+		Add<DigitalRuby.WeatherMaker.WeatherMakerDemoScript2D> ("Demo");
 	}
 
 	// A HUD widget under its own parent panel.
@@ -656,6 +681,25 @@ public static class Scenes {
 		TrafficLight ("GreenLight", TSTrafficLight.LightType.Green, zones);
 		Obj ("Wall", zones).AddComponent<BoxCollider> ();
 		Zone ("Obstacle", "Untagged", zones);
+
+		// Free-ride props: a deer that runs when the player drives into its trigger facing its
+		// way, and the rock that sends it back.
+		GameObject trigger = Zone ("DeerTrigger", "Deer");
+		trigger.transform.rotation = Quaternion.Euler (0, 180, 0);
+		DeerRun deer = Add<DeerRun> ("Deer", trigger);
+		deer.speed = 4;
+		deer.gameObject.AddComponent<Animation> ();
+		deer.gameObject.AddComponent<BoxCollider> ();
+		trigger.AddComponent<DeerTrigger> ().Deers = new[] { deer };
+		Obj ("Rock").AddComponent<BoxCollider> ();
+
+		GameObject bicycle = Obj ("Bicycle");
+		bicycle.AddComponent<TSSimpleCar> ();
+		Bicycle ride = bicycle.AddComponent<Bicycle> ();
+		ride.Bicycle_Anim = bicycle.AddComponent<Animator> ();
+		ride.Character_Anim = Add<Animator> ("Rider", bicycle);
+
+		Add<DigitalRuby.WeatherMaker.WeatherMakerBillboardScript> ("Billboard");
 	}
 
 	// A traffic light showing one colour: its zone arms the check, its signal line judges it.
