@@ -128,13 +128,13 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		int XPScore = PlayerPrefs.GetInt("Level_XP");
 
 		int HrScore =  PlayerPrefs.GetInt("School_TotalHoursSubmit");
-		int KMScore = PlayerPrefs.GetInt("School_TotalKMSubmit");
+		int KMScore = (int)PlayerPrefs.GetFloat("School_TotalKMSubmit");
 
 		// Three values are posted, each read from its own pref; a missing key reads as 0 and is
 		// posted as 0.
 		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScoreById(LEADERBOARD_ID_1, XPScore);
-		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScoreById(LEADERBOARD_ID_2, HrScore);
-		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScoreById(LEADERBOARD_ID_3, KMScore);
+		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScoreById(LEADERBOARD_ID_2, KMScore);
+		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScoreById(LEADERBOARD_ID_3, HrScore);
 
 	}
 
@@ -262,7 +262,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		if (PlayerPrefs.GetInt ("7Achievement") == 0) {
 			// Distance and hours are checked against the same prefs that SubmitScore posts to the
 			// leaderboards, not against School_Total_KM or School_Total_HR.
-			if (PlayerPrefs.GetInt ("School_TotalKMSubmit") >= 320) {
+			if (PlayerPrefs.GetFloat ("School_TotalKMSubmit") >= 320) {
 				if (!SA.Common.Pattern.Singleton<GooglePlayConnection>.IsDestroyed) {
 					PlayerPrefs.SetInt ("7Achievement", 12345);
 				}
@@ -534,9 +534,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 			PlayerPrefs.SetInt ("School_Total_XP", CloudVariables.XP);
 			PlayerPrefs.SetInt ("School_Total_Coins", CloudVariables.Coins);
 			PlayerPrefs.SetInt ("School_Total_KM", CloudVariables.Total_KM);
-			// Seconds are stored under a key named for hours; whatever reads School_Total_HR
-			// receives the seconds value as saved.
-			PlayerPrefs.SetFloat ("School_Total_HR", CloudVariables.Total_Seconds);
+			PlayerPrefs.SetInt ("School_Total_HR", (int)CloudVariables.Total_Seconds);
 			PlayerPrefs.SetInt ("Level_XP", CloudVariables.Level);
 			PlayerPrefs.SetInt ("1_UnlockLevel", CloudVariables.City_1_Level);
 			PlayerPrefs.SetInt ("2_UnlockLevel", CloudVariables.City_2_Level);
@@ -598,6 +596,12 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		string currentSaveName = GameName + UnityEngine.Random.Range(1, 281).ToString();
 
 		string description = "SchoolDriving data at: " + System.DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
+		CloudVariables.City_1_Level = PlayerPrefs.GetInt("1_UnlockLevel");
+		CloudVariables.City_2_Level = PlayerPrefs.GetInt("2_UnlockLevel");
+		CloudVariables.City_3_Level = PlayerPrefs.GetInt("3_UnlockLevel");
+		CloudVariables.City_4_Level = PlayerPrefs.GetInt("4_UnlockLevel");
+		CloudVariables.City_5_Level = PlayerPrefs.GetInt("5_UnlockLevel");
+		CloudVariables.City_6_Level = PlayerPrefs.GetInt("6_UnlockLevel");
 		Dictionary<string,object> JsonData = new Dictionary<string, object>();
 		JsonData.Add("XP", CloudVariables.XP);
 		JsonData.Add("Coins", CloudVariables.Coins);
