@@ -62,6 +62,10 @@ public class Host {
 			Engine.Collide (Player, Find (w [1]));
 			Wait (0);
 			break;
+		case "type":
+			// Typing into a text field: its label takes the text.
+			Find (w [1]).GetComponent<UILabel> ().text = string.Join (" ", w.Skip (2));
+			break;
 		case "key":
 			KeyCode key = (KeyCode)Enum.Parse (typeof(KeyCode), w [1]);
 			if (w [2] == "down")

@@ -143,7 +143,7 @@ public static class Scenes {
 
 		GameObject sound = Obj ("forSound");
 		BGSound bg = sound.AddComponent<BGSound> ();
-		bg.BackGroundSound = Add<AudioSource> ("Music", sound);
+		bg.BackGroundSound = Add<AudioSource> ("BackgroundMusic", sound);
 		bg.BackGroundSound.loop = true;
 		bg.ButtonSound = Add<AudioSource> ("Button", sound);
 		bg.HornSound = Add<AudioSource> ("Horn", sound);

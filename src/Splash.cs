@@ -170,7 +170,7 @@ public class Splash : MonoBehaviour
         int TotalMin = TotalSec % 60;
         HRTxt.text = TotalHr + "." + TotalMin.ToString("00") + " HR";
         PlayerPrefs.SetInt("School_TotalHoursSubmit", TotalHr);
-        CloudVariables.Total_Seconds = PlayerPrefs.GetFloat("School_Total_HR");
+        CloudVariables.Total_Seconds = PlayerPrefs.GetInt("School_Total_HR");
 
         //Level Uploading
         int School_OldValue = PlayerPrefs.GetInt("Level_XP");
@@ -181,7 +181,8 @@ public class Splash : MonoBehaviour
         CloudVariables.Level = PlayerPrefs.GetInt("Level_XP");
 
         //Language Setting
-        ChangeLanguage(PlayerPrefs.GetInt("Current_Language"));
+        Current_Language = PlayerPrefs.GetInt("Current_Language");
+        ChangeLanguage(Current_Language);
 
         //Controller Setting
         ChangeControll();
@@ -380,6 +381,7 @@ public class Splash : MonoBehaviour
         PlayerPrefs.SetInt("0_CurrentColor", 7);
 
         PlayerPrefs.SetInt("SchoolDrivingDemoSplash", 0);
+        CountDemo = 0;
         PlayerPrefs.SetInt("SchoolDrivingDemoPlayArea", 0);
         PlayerPrefs.SetInt("CameraAngle", 0);
         PlayerPrefs.SetInt("CrashDemo", 0);
@@ -1284,6 +1286,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "ar";
         Current_Language = 6;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
 
@@ -1295,6 +1298,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "zh";
         Current_Language = 1;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
 
@@ -1306,6 +1310,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "ja";
         Current_Language = 2;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
 
@@ -1317,6 +1322,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "ko";
         Current_Language = 3;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
 
@@ -1329,6 +1335,7 @@ public class Splash : MonoBehaviour
 
         Current_Language = 5;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
 
@@ -1340,6 +1347,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "es";
         Current_Language = 4;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
     }
@@ -1350,6 +1358,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "en";
         Current_Language = 0;
         Language_Text.text = LanguageName[Current_Language].ToString();
+        PlayerPrefs.SetInt("Current_Language", Current_Language);
 
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -2132,7 +2141,8 @@ public class Splash : MonoBehaviour
     #region CheckAsset
     /// <summary>
     /// Wraps the tentative index LastVehicle into range (cars 0–8, buses 0–4), then decides whether
-    /// moving there is allowed. It returns true if the bundle is cached or the device is online.
+    /// moving there is allowed. It returns true if the vehicle is here, its bundle is cached or the
+    /// device is online.
     /// Offline with no cache, it shows the no-internet popup and returns false.
     /// </summary>
     bool CheckAssetExist()
@@ -2149,12 +2159,14 @@ public class Splash : MonoBehaviour
                 LastVehicle = 8;
             }
 
-            // url is only replaced when the list has no slot at this index. Otherwise it keeps its
-            // last value, and the cache check below uses that.
-            if (Cars_Array.Count < LastVehicle + 1)
+            // Every vehicle has a slot: a target already here passes, and while its slot is still
+            // empty its own url is the one the cache check below tests.
+            if (Cars_Array[LastVehicle] == null)
             {
                 url = CarUrl[LastVehicle - 1];
             }
+            else
+                return true;
         }
         else
         {
@@ -2166,10 +2178,12 @@ public class Splash : MonoBehaviour
             {
                 LastVehicle = 4;
             }
-            if (Bus_Array.Count < LastVehicle + 1)
+            if (Bus_Array[LastVehicle] == null)
             {
                 url = BusUrl[LastVehicle - 1];
             }
+            else
+                return true;
         }
 
 
