@@ -296,8 +296,8 @@ namespace UnityEngine {
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 	}
 
-	// Instantiate: copies a GameObject tree, every instance field of its components, and points
-	// references into the copied tree at the copies.
+	// Instantiate: copies a GameObject tree and every instance field of its components (arrays, lists and
+	// dictionaries as new containers), pointing references into the copied tree at the copies.
 	static class Cloner {
 		static readonly HashSet<Type> bookkeeping = new HashSet<Type> {
 			typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform) };
@@ -372,6 +372,12 @@ namespace UnityEngine {
 				var list = (IList)Activator.CreateInstance(type);
 				foreach (object e in (IList)v) list.Add(Remap(e, map));
 				return list;
+			}
+			// a dictionary is not shared with the original either (an Animator's parameters, say)
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>)) {
+				var dict = (IDictionary)Activator.CreateInstance(type);
+				foreach (DictionaryEntry e in (IDictionary)v) dict[e.Key] = Remap(e.Value, map);
+				return dict;
 			}
 			return v;
 		}
