@@ -42,7 +42,7 @@ public class PlayArea : MonoBehaviour
 	public Camera_Vibrate CV;
 	int Mode,Minutes,Seconds,tutorialNo;
 	bool seatbelt;
-	bool Gear = true,Auto = true, SportBool = true , msgisrunning,
+	bool Gear = true,Auto = true, SportBool , msgisrunning,
 		WiperBool = true, SpeedLimitBool=true, Hazard_Lights;
 	public net.krej.AutoQualityChooser.AutoQualityChooser AQ;
 	public GameObject Dis_Front, Dis_Back;
@@ -751,9 +751,9 @@ public class PlayArea : MonoBehaviour
 			bgSoud.AddComponent<AudioListener>();
 		}
 
-		// A panel scale below 0.5 means the win panel is not showing. Played minutes are only
-		// added when GameWin has not already added them.
-		if (RouteCompleted.transform.localScale.x < 0.5f)
+		// A panel scale below 0.5 means that result panel is not showing. Played minutes are only
+		// added when GameWin or GameLoss has not already added them.
+		if (RouteCompleted.transform.localScale.x < 0.5f && RouteFailed.transform.localScale.x < 0.5f)
 		{
 			PlayerPrefs.SetInt("School_Total_HR", PlayerPrefs.GetInt("School_Total_HR") + Minutes);
 		}
@@ -904,8 +904,10 @@ public class PlayArea : MonoBehaviour
 			RCCV3.KillOrStartEngine();
 			PlayerBus.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			PlayerPrefs.SetInt("School_Total_HR", PlayerPrefs.GetInt("School_Total_HR") + Minutes);
-			// The timer restarts from zero after a fuel-out, even if a refuel continues the run.
+			// The timer restarts from zero after a fuel-out, even if a refuel continues the run, and
+			// the minutes just added are not added again on leaving.
 			TimerCounter = 0;
+			Minutes = 0;
 			PlayAreaMenu.SetActive(false);
 			LowFuelOver.gameObject.transform.parent.gameObject.SetActive(true);
 			LowFuelOver.PlayForward();
@@ -1012,6 +1014,9 @@ public class PlayArea : MonoBehaviour
 		int City = PlayerPrefs.GetInt("City");
 		int Level = PlayerPrefs.GetInt(City + "LevelNo");
 		int StarNo = 0;
+		// A run already lost (or not yet started) is not won by standing in the bay.
+		if (GameOver)
+			return;
 		GameOver = true;
 		RCCV3.KillOrStartEngine();
 		PlayerBus.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -1112,8 +1117,8 @@ public class PlayArea : MonoBehaviour
 
 				int Unlock = PlayerPrefs.GetInt(City + "_UnlockLevel");
 				// Unlocks move forward one level at a time, and only when the level just finished
-				// was the highest one unlocked.
-				if (Unlock < (Level + 1))
+				// was the highest one unlocked (one past the stored value, as the level select opens).
+				if (Unlock < Level)
 				{
 					PlayerPrefs.SetInt(City + "_UnlockLevel", Unlock + 1);
 				}
