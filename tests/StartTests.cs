@@ -13,12 +13,15 @@ public class StartTests : GameTest {
 		Host.Click ("Loading_Start.Print_Msg", null);
 		Assert.NotEqual ("", Text ("Tip"));
 		var counts = new List<string> ();
+		float fill = 0;
 		while (Engine.ActiveScene == "Loading_Start") {
 			string count = Text ("LevelText");
 			if (counts.LastOrDefault () != count)
 				counts.Add (count);
+			fill = GameObject.Find ("LevelSCR").GetComponent<UnityEngine.UI.Image> ().fillAmount;
 			Engine.Frame ();
 		}
+		Assert.Equal (0.98f, fill, 3);
 		Assert.Equal ("2%", counts [1]);
 		Assert.Equal ("99%", counts.Last ());
 		Assert.Equal ("Splash", Engine.ActiveScene);
