@@ -3,15 +3,14 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_CONNECTED, STATE_CONNECTING, STATE_DISCONNECTED }
-public enum GP_ConnectionResultCode { SUCCESS, NETWORK_ERROR, SIGN_IN_REQUIRED }
-public enum GPBoardTimeSpan { TODAY, WEEK, ALL_TIME }
+public enum GPConnectionState { STATE_UNCONFIGURED, STATE_CONNECTED, STATE_DISCONNECTED }
+public enum GP_ConnectionResultCode { SUCCESS, NETWORK_ERROR }
+public enum GPBoardTimeSpan { ALL_TIME }
 public enum GPCollectionType { GLOBAL, FRIENDS }
 public enum GPAchievementState { STATE_UNLOCKED = 0, STATE_REVEALED = 1, STATE_HIDDEN = 2 }
 
 public class GooglePlayResult {
 	public bool IsSucceeded { get; private set; }
-	public bool IsFailed { get { return !IsSucceeded; } }
 	public string Message { get; private set; }
 	public GooglePlayResult(bool succeeded, string message) { IsSucceeded = succeeded; Message = message; }
 }
@@ -22,13 +21,11 @@ public class GooglePlayConnectionResult {
 }
 
 public class GP_LeaderboardResult : GooglePlayResult {
-	public GPLeaderBoard Leaderboard { get; private set; }
-	public GP_LeaderboardResult(GPLeaderBoard board, bool succeeded, string message) : base(succeeded, message) { Leaderboard = board; }
+	public GP_LeaderboardResult(bool succeeded, string message) : base(succeeded, message) { }
 }
 
 public class GP_AchievementResult : GooglePlayResult {
-	public string achievementId { get; private set; }
-	public GP_AchievementResult(string id, bool succeeded, string message) : base(succeeded, message) { achievementId = id; }
+	public GP_AchievementResult(bool succeeded, string message) : base(succeeded, message) { }
 }
 
 public class GooglePlayGiftRequestResult : GooglePlayResult {
@@ -36,19 +33,15 @@ public class GooglePlayGiftRequestResult : GooglePlayResult {
 }
 
 public class GPGameRequest {
-	public string id;
 	public string playload;
 }
 
 public class GP_AdvertisingIdLoadResult : GooglePlayResult {
-	public string id { get; private set; }
-	public GP_AdvertisingIdLoadResult(string id) : base(id != null, id != null ? "OK" : "no id") { this.id = id; }
+	public GP_AdvertisingIdLoadResult(string id) : base(id != null, id != null ? "OK" : "no id") { }
 }
 
 public class GPScore {
 	public long LongScore;
-	public GPBoardTimeSpan TimeSpan;
-	public GPCollectionType Collection;
 }
 
 /// <summary>A leaderboard holding the local player's best score.</summary>
@@ -59,7 +52,7 @@ public class GPLeaderBoard {
 
 	public GPScore GetCurrentPlayerScore(GPBoardTimeSpan timeSpan, GPCollectionType collection) {
 		if (best == null) return null;
-		return new GPScore { LongScore = best.LongScore, TimeSpan = timeSpan, Collection = collection };
+		return new GPScore { LongScore = best.LongScore };
 	}
 
 	internal void Submit(long score) { if (best == null || score > best.LongScore) best = new GPScore { LongScore = score }; }
@@ -187,7 +180,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager> 
 	void Submit(GPLeaderBoard board, long score) {
 		bool ok = GooglePlayConnection.IsConnected;
 		if (ok) board.Submit(score);
-		if (ActionScoreSubmited != null) ActionScoreSubmited(new GP_LeaderboardResult(board, ok, ok ? "OK" : SignedOut));
+		if (ActionScoreSubmited != null) ActionScoreSubmited(new GP_LeaderboardResult(ok, ok ? "OK" : SignedOut));
 	}
 
 	public void ResetLeaderBoard(string id) { if (GooglePlayConnection.IsConnected) GetLeaderBoard(id).Clear(); }
@@ -226,7 +219,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager> 
 		bool ok = GooglePlayConnection.IsConnected;
 		GPAchievement a = null;
 		if (ok) { a = Touch(key, byName); change(a); }
-		if (ActionAchievementUpdated != null) ActionAchievementUpdated(new GP_AchievementResult(a != null ? a.Id : key, ok, ok ? "OK" : SignedOut));
+		if (ActionAchievementUpdated != null) ActionAchievementUpdated(new GP_AchievementResult(ok, ok ? "OK" : SignedOut));
 	}
 
 	public void UnlockAchievementById(string id) { Change(id, false, a => a.State = GPAchievementState.STATE_UNLOCKED); }

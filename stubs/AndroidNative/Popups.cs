@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-public enum AndroidDialogResult { YES, NO, NEUTRAL, CLOSED }
+public enum AndroidDialogResult { YES, NO }
 
 /// <summary>A yes/no dialog: printed when created; the host answers it with Answer (Open is the one waiting).</summary>
 public class AndroidDialog {
@@ -10,12 +10,11 @@ public class AndroidDialog {
 	static AndroidDialog() { Engine.Resetting += () => { Open = null; }; }
 
 	public event Action<AndroidDialogResult> ActionComplete;
-	public string title, message, yes, no;
 
 	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
 
 	public static AndroidDialog Create(string title, string message, string yes, string no) {
-		AndroidDialog d = new AndroidDialog { title = title, message = message, yes = yes, no = no };
+		AndroidDialog d = new AndroidDialog();
 		Engine.Print("Dialog: " + title + ": " + message + " [" + yes + " / " + no + "]");
 		Open = d;
 		return d;

@@ -7,8 +7,6 @@ public class GP_Snapshot {
 	public string Title;
 	public string Description;
 	public string stringData;
-	public long PlayedTime;
-	public Texture2D CoverImage;
 }
 
 public class GP_SpanshotLoadResult : GooglePlayResult {
@@ -48,7 +46,7 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 	/// <summary>Stores the snapshot (one of the same name is replaced) and reports the result.</summary>
 	public void CreateNewSnapshot(string name, string description, Texture2D coverImage, string spanshotData, long PlayedTime) {
 		bool ok = GooglePlayConnection.IsConnected;
-		GP_Snapshot s = new GP_Snapshot { Title = name, Description = description, stringData = spanshotData, PlayedTime = PlayedTime, CoverImage = coverImage };
+		GP_Snapshot s = new GP_Snapshot { Title = name, Description = description, stringData = spanshotData };
 		if (ok) {
 			int i = Saves.FindIndex(x => x.Title == name);
 			if (i >= 0) Saves[i] = s; else Saves.Add(s);

@@ -16,45 +16,33 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdSize {
-		public static readonly AdSize Banner = new AdSize(320, 50);
 		public static readonly AdSize SmartBanner = new AdSize(-1, -2);
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-		public AdSize(int width, int height) { Width = width; Height = height; }
+		public AdSize(int width, int height) { }
 	}
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
-	public class Reward : EventArgs {
-		public string Type { get; set; }
-		public double Amount { get; set; }
-	}
+	public class Reward : EventArgs { }
 
 	public class BannerView {
 		public static int ShowCalls;
 		static BannerView() { Engine.Resetting += () => { ShowCalls = 0; }; }
 
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
 		public AdPosition Position { get; private set; }
 		public bool IsLoaded { get; private set; }
 		public bool IsShown { get; private set; }
-		bool destroyed;
 
-		public BannerView(string adUnitId, AdSize size, AdPosition position) { AdUnitId = adUnitId; Size = size; Position = position; }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { Position = position; }
 
-		public void LoadAd(AdRequest request) { if (!destroyed) IsLoaded = true; }
+		public void LoadAd(AdRequest request) { IsLoaded = true; }
 
 		public void Show() {
-			if (destroyed) return;
 			ShowCalls++;
 			IsShown = true;
 			Engine.Print("Ad: banner shown (" + Position + ")");
 		}
 
 		public void Hide() { IsShown = false; }
-
-		public void Destroy() { destroyed = true; IsShown = false; IsLoaded = false; }
 	}
 
 	/// <summary>A full-screen ad: Show shows the loaded ad, which the player closes at once; it must be loaded again for the next one.</summary>
@@ -63,10 +51,9 @@ namespace GoogleMobileAds.Api {
 		static InterstitialAd() { Engine.Resetting += () => { Shown = 0; }; }
 
 		public event EventHandler<EventArgs> OnAdClosed;
-		public string AdUnitId { get; private set; }
 		bool loaded;
 
-		public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
@@ -78,8 +65,6 @@ namespace GoogleMobileAds.Api {
 			Engine.Print("Ad: interstitial shown");
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
-
-		public void Destroy() { loaded = false; }
 	}
 
 	/// <summary>The rewarded video: Show plays the loaded video through and rewards; load again for the next one.</summary>
@@ -107,7 +92,7 @@ namespace GoogleMobileAds.Api {
 			Engine.Print("Ad: rewarded video played");
 			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
 			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
+			if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 	}

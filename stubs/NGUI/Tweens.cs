@@ -1,10 +1,6 @@
 // Stand-in for NGUI (Tasharen): UITweener and the Tween* components, animated frame by frame in Update.
 using UnityEngine;
 
-namespace AnimationOrTween {
-	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
-}
-
 public abstract class UITweener : MonoBehaviour {
 	public enum Style { Once, Loop, PingPong }
 
@@ -17,11 +13,6 @@ public abstract class UITweener : MonoBehaviour {
 	float mSign = 1f;
 	float mWaited = 0f;
 	bool mStarted = false;
-
-	/// <summary>Position of the tween between from (0) and to (1).</summary>
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); Sample(mFactor); } }
-	public float progress { get { return mFactor; } }
-	public AnimationOrTween.Direction direction { get { return mSign < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; } }
 
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }

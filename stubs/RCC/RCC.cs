@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>Project-wide RCC settings (a plain singleton here, new after Engine.Reset).</summary>
 public class RCC_Settings {
 	public enum Units { KMH, MPH }
-	public enum UIType { UI, NGUI, None }
+	public enum UIType { UI, None }
 
 	static RCC_Settings instance;
 	static RCC_Settings() { Engine.Resetting += () => { instance = null; }; }
@@ -30,7 +30,7 @@ public class RCC_CarControllerV3 : MonoBehaviour {
 	public bool canControl = true;
 	public bool AIController = false;
 
-	public float gasInput, brakeInput, steerInput, handbrakeInput;
+	public float gasInput, steerInput, handbrakeInput;
 	public float speed;
 	public float maxspeed = 220f;
 	public float engineTorque = 2000f;

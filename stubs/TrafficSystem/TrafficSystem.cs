@@ -9,7 +9,6 @@ public class TSTrafficSpawner : MonoBehaviour {
 	[Serializable]
 	public class TSSpawnVehicles {
 		public GameObject model;
-		public int frequency = 1;
 	}
 
 	public TSSpawnVehicles[] cars = new TSSpawnVehicles[0];

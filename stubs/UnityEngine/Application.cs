@@ -1,17 +1,14 @@
-// Stand-in for the Unity engine (UnityEngine): Application, Input, Time, Debug and Screen.
+// Stand-in for the Unity engine (UnityEngine): Application, Input, Time and Debug.
 using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application {
 		public static NetworkReachability internetReachability {
 			get { return Engine.Online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
 		}
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static void OpenURL(string url) {
 			Engine.OpenedUrls.Add(url);
 			Engine.Print("open url " + url);
@@ -23,11 +20,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306
+		RightArrow = 275, LeftArrow = 276
 	}
 
 	public static class Input {
@@ -39,11 +32,7 @@ namespace UnityEngine {
 		public static float deltaTime { get { return Engine.deltaTime; } }
 		public static float unscaledDeltaTime { get { return Engine.unscaledDeltaTime; } }
 		public static float time { get { return (float)Engine.time; } }
-		public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
-		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
-		public static int frameCount { get { return Engine.FrameCount; } }
 		public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 
 	// Log lines are kept in Logs (not printed); rays drawn are kept in Rays.
@@ -52,19 +41,8 @@ namespace UnityEngine {
 		public static readonly List<(Vector3 start, Vector3 dir, Color color)> Rays = new List<(Vector3, Vector3, Color)>();
 
 		public static void Log(object message) { Logs.Add(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Logs.Add("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Logs.Add("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { Rays.Add((start, dir, color)); }
-		public static void DrawLine(Vector3 start, Vector3 end) { DrawLine(start, end, Color.white); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { Rays.Add((start, end - start, color)); }
-	}
-
-	public static class Screen {
-		public static int width { get { return 1920; } }
-		public static int height { get { return 1080; } }
 	}
 }

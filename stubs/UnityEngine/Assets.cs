@@ -8,7 +8,6 @@ namespace UnityEngine {
 	// What the host registered in Engine.Resources (an asset, not in the scene).
 	public static class Resources {
 		public static Object Load(string path) { return Engine.Resources.TryGetValue(path, out Object o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public class AsyncOperation : YieldInstruction {
@@ -78,7 +77,6 @@ namespace UnityEngine {
 		}
 		internal void Fail(string error) { finished = true; progressValue = 1f; failure = error; }
 
-		public string url { get { return address; } }
 		public bool isDone { get { return finished; } }
 		public float progress { get { return progressValue; } }
 		public string error { get { return failure; } }
@@ -88,6 +86,5 @@ namespace UnityEngine {
 
 	public static class Caching {
 		public static bool IsVersionCached(string url, int version) { return Engine.cached.Contains((url, version)); }
-		public static bool ClearCache() { Engine.cached.Clear(); return true; }
 	}
 }

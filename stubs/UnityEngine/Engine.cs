@@ -21,7 +21,6 @@ namespace UnityEngine {
 		public static HashSet<KeyCode> HeldKeys = new HashSet<KeyCode>();
 		public static List<string> OpenedUrls = new List<string>();
 		public static bool QuitCalled;
-		public static List<string> Printed = new List<string>();
 		public static TextWriter Out;
 		public static string ActiveScene;
 		public static List<string> LoadedScenes = new List<string>();
@@ -39,14 +38,13 @@ namespace UnityEngine {
 		internal static readonly List<SceneLoad> loads = new List<SceneLoad>();
 		internal static readonly List<WWW> downloads = new List<WWW>();
 		internal static readonly HashSet<(string, int)> cached = new HashSet<(string, int)>();
-		internal static double time, unscaledTime, realtime;
+		internal static double time, realtime;
 		internal static float deltaTime, unscaledDeltaTime, timeScale = 1f;
 
 		internal class InvokeEntry { public MonoBehaviour owner; public string name; public double due; public float repeat; }
 		internal class SceneLoad { public string name; public LoadSceneMode mode; public AsyncOperation op; }
 
 		public static void Print(string line) {
-			Printed.Add(line);
 			if (Out != null) Out.WriteLine(line);
 		}
 
@@ -56,7 +54,6 @@ namespace UnityEngine {
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtime += dt;
 			ApplyLoads();
 			AdvanceDownloads();
@@ -189,7 +186,7 @@ namespace UnityEngine {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, methodName = name, routine = routine };
+			var co = new Coroutine { owner = owner, methodName = name };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);
@@ -312,10 +309,9 @@ namespace UnityEngine {
 		// a's object with the nearest Rigidbody (or a) gets OnCollisionEnter about b, and b's about a.
 		public static void Collide(GameObject a, GameObject b) {
 			Rigidbody ra = a.GetComponentInParent<Rigidbody>(true), rb = b.GetComponentInParent<Rigidbody>(true);
-			Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
 			GameObject ga = ra != null ? ra.gameObject : a, gb = rb != null ? rb.gameObject : b;
-			Collision aboutB = new Collision(b, FirstCollider(b), rb, va - vb);
-			Collision aboutA = new Collision(a, FirstCollider(a), ra, vb - va);
+			Collision aboutB = new Collision(b);
+			Collision aboutA = new Collision(a);
 			Deliver(ga, "OnCollisionEnter", aboutB);
 			Deliver(gb, "OnCollisionEnter", aboutA);
 		}
@@ -382,12 +378,12 @@ namespace UnityEngine {
 			loads.Clear(); downloads.Clear(); cached.Clear();
 			Scenes.Clear(); Resources.Clear(); Bundles.Clear();
 			DownloadFrames = 30; Online = true; HeldKeys.Clear(); OpenedUrls.Clear(); QuitCalled = false;
-			Printed.Clear(); ActiveScene = null; LoadedScenes.Clear(); FrameCount = 0;
-			time = unscaledTime = realtime = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1f; Time.fixedDeltaTime = 0.02f;
+			ActiveScene = null; LoadedScenes.Clear(); FrameCount = 0;
+			time = realtime = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1f;
 			PlayerPrefs.store.Clear();
 			Debug.Logs.Clear(); Debug.Rays.Clear();
 			Random.InitState(Random.DefaultSeed);
-			AudioListener.volume = 1f; AudioListener.pause = false;
+			AudioListener.volume = 1f;
 			RenderSettings.Reset();
 			QualitySettings.Reset();
 			Resetting?.Invoke();

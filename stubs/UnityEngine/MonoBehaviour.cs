@@ -21,8 +21,6 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started, enabledState, pending;
 
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName, object value = null) {
 			MethodInfo m = Messages.Find(GetType(), methodName, value, value != null);
@@ -34,16 +32,10 @@ namespace UnityEngine {
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, co => co.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, co => co.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, co => co == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, co => true); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.InvokeEntry { owner = this, name = methodName, due = Engine.time + time, repeat = 0 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.InvokeEntry { owner = this, name = methodName, due = Engine.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(e => e.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(e => e.owner == (object)this && e.name == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Exists(e => e.owner == (object)this); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(e => e.owner == (object)this && e.name == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -61,7 +53,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal object wait;

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Object {
 		internal bool destroyed;
@@ -27,16 +27,10 @@ namespace UnityEngine {
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 
 		// Takes effect at the end of the frame (or after t seconds of scaled time).
 		public static void Destroy(Object obj, float t = 0f) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
 			if (g != null) g.transform.root.gameObject.dontDestroy = true;
@@ -52,7 +46,6 @@ namespace UnityEngine {
 			foreach (Object o in Engine.SceneObjectsOfType(typeof(T))) list.Add((T)o);
 			return list.ToArray();
 		}
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.SceneObjectsOfType(type)).ToArray(); }
 	}
 
 	public sealed class GameObject : Object {
@@ -63,9 +56,7 @@ namespace UnityEngine {
 		readonly Transform transformComponent;
 
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			transformComponent = new Transform();
@@ -75,7 +66,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return transformComponent; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy {
 			get {
@@ -91,24 +81,14 @@ namespace UnityEngine {
 			activeFlag = value;
 			Engine.SyncTree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T GetComponent<T>() {
 			foreach (Component c in components) if (c is T t) return t;
 			return default(T);
 		}
-		public Component GetComponent(Type type) {
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() {
 			var list = new List<T>();
 			foreach (Component c in components) if (c is T t) list.Add(t);
-			return list.ToArray();
-		}
-		public Component[] GetComponents(Type type) {
-			var list = new List<Component>();
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) list.Add(c);
 			return list.ToArray();
 		}
 		public T GetComponentInChildren<T>(bool includeInactive = false) {
@@ -163,12 +143,6 @@ namespace UnityEngine {
 				if (g.tag == tag && g.InScene && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			var list = new List<GameObject>();
-			foreach (GameObject g in Engine.objects)
-				if (g.tag == tag && g.InScene && g.activeInHierarchy) list.Add(g);
-			return list.ToArray();
-		}
 
 		// Calls the named method on every component that has it (not on inactive objects, as Unity).
 		public void SendMessage(string methodName, object value = null) {
@@ -188,16 +162,12 @@ namespace UnityEngine {
 		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>(bool includeInactive = false) { return go.GetComponentInParent<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 	}
 
 	// Local position/rotation/scale and a parent; world values compose through the parents.
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Vector3 lp;
 		internal Quaternion lr = Quaternion.identity;
 		internal Vector3 ls = Vector3.one;
@@ -228,22 +198,7 @@ namespace UnityEngine {
 
 		public Transform parent { get { return par; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.par != null) t = t.par; return t; } }
-		public int childCount { get { return kids.Count; } }
-		public Transform GetChild(int index) { return kids[index]; }
-		// Direct children by name (inactive too); "a/b" walks down.
-		public Transform Find(string n) {
-			Transform t = this;
-			foreach (string part in n.Split('/')) {
-				Transform found = null;
-				foreach (Transform k in t.kids) if (k.name == part) { found = k; break; }
-				if (found == null) return null;
-				t = found;
-			}
-			return t;
-		}
-		public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if (p == null) p = null;
 			if (ReferenceEquals(p, par)) return;
@@ -271,7 +226,6 @@ namespace UnityEngine {
 			return new Vector3(ls.x == 0 ? 0 : p.x / ls.x, ls.y == 0 ? 0 : p.y / ls.y, ls.z == 0 ? 0 : p.z / ls.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) {
 			Quaternion q = Quaternion.Euler(eulers);
@@ -279,21 +233,15 @@ namespace UnityEngine {
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) {
-			if (relativeTo == Space.Self) localRotation = lr * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
 		public void Translate(Vector3 translation, Space relativeTo = Space.Self) {
 			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 		}
 		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
 		}
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 	}
 
 	// Instantiate: copies a GameObject tree and every instance field of its components (arrays, lists and
@@ -330,7 +278,6 @@ namespace UnityEngine {
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<Component> added) {
 			var g = new GameObject(src.name);
 			g.tag = src.tag;
-			g.layer = src.layer;
 			g.activeFlag = src.activeFlag;
 			Transform st = src.transform, gt = g.transform;
 			gt.lp = st.lp; gt.lr = st.lr; gt.ls = st.ls;

@@ -1,12 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine.SceneManagement): SceneManager, Scene, LoadSceneMode over Engine.Scenes.
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): SceneManager, LoadSceneMode over Engine.Scenes.
 namespace UnityEngine.SceneManagement {
 
 	public enum LoadSceneMode { Single, Additive }
-
-	public struct Scene {
-		public string name { get; internal set; }
-		public bool IsValid() { return name != null; }
-	}
 
 	// Loads are applied at the start of the next frame, in the order they were asked for.
 	public static class SceneManager {
@@ -16,6 +11,5 @@ namespace UnityEngine.SceneManagement {
 			var op = new AsyncOperation();
 			return Engine.QueueLoad(sceneName, mode, op) ? op : null;
 		}
-		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 	}
 }
