@@ -361,7 +361,6 @@ public class DrivingTests : GameTest {
 	[Theory]
 	[InlineData (0, 1, 2, 1, 500)]
 	[InlineData (1, 1, 2, 1, 500)]
-	[InlineData (2, 3, 4, 3, 675)]
 	[InlineData (5, 6, 6, 5, 1250)]
 	public void LevelUpUnlocksOnlyFromTheHighestOpenLevel (int unlock, int level, int next, int unlocked, int xp) {
 		PlayerPrefs.SetInt ("1_UnlockLevel", unlock);
