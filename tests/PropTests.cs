@@ -65,11 +65,13 @@ public class PropTests : GameTest {
 		Run ("click Splash.Career_Mode", "click Splash.ChangeVehicle", "click Splash.Vehicle_Select",
 			"click City1_Level1.LevelClick", "wait 7", "click PlayArea.Steering",
 			"set RCC_CarControllerV3.speed 50", "set RCC_CarControllerV3.handbrakeInput 1",
-			"set RCC_CarControllerV3.indicatorsOn Left", "click PlayArea.HeadLightClick", "wait 0.1");
+			"set RCC_CarControllerV3.indicatorsOn Left", "set RCC_CarControllerV3.lowBeamHeadLightsOn true", "wait 0.1");
 		Bus_Interior dash = Object.FindObjectOfType<Bus_Interior> ();
 		Assert.Same (Play.RCCV3, dash.carController);
 		Assert.Equal (360 - 50 * 1.9f, dash.KMHNeedle.transform.eulerAngles.z, 2);
+		Assert.Equal (360 - Play.RCCV3.engineRPM / 45f, dash.RPMNeedle.transform.eulerAngles.z, 2);
 		Assert.Equal (Color.red, dash.ParkLight.color);
+		Assert.Equal (Color.green, dash.Headlight.color);
 		Assert.Equal (new Color (1f, .5f, 0f), dash.LeftIndicator.color);
 		Assert.Equal (Color.white, dash.RightIndicator.color);
 		RCC_Settings.Instance.uiType = RCC_Settings.UIType.None;
