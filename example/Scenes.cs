@@ -129,17 +129,22 @@ public static class Scenes {
 		return new Texture2D (4, 4) { name = name };
 	}
 
+	// The startup and the level loading screens have the same fields: count, tip, bar, background.
+	static void LoadingScreen (dynamic loading, GameObject ui) {
+		loading.LevelText = Add<Text> ("LevelText", ui);
+		Text tip = Add<Text> ("Tip", ui);
+		tip.gameObject.AddComponent<Localize> ();
+		loading.MsgPrint = tip;
+		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
+		loading.Bg = Add<RawImage> ("Background", ui);
+		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+	}
+
 	// ---------- Loading_Start: the startup loading screen, the music and the ads object
 
 	static void LoadingStart () {
 		GameObject ui = Obj ("Loading_Start");
-		Loading_Start loading = ui.AddComponent<Loading_Start> ();
-		loading.LevelText = Add<Text> ("LevelText", ui);
-		loading.MsgPrint = Add<Text> ("Tip", ui);
-		loading.MsgPrint.gameObject.AddComponent<Localize> ();
-		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
-		loading.Bg = Add<RawImage> ("Background", ui);
-		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+		LoadingScreen (ui.AddComponent<Loading_Start> (), ui);
 
 		GameObject sound = Obj ("forSound");
 		BGSound bg = sound.AddComponent<BGSound> ();
@@ -467,13 +472,7 @@ public static class Scenes {
 
 	static void Loading () {
 		GameObject ui = Obj ("Loading");
-		Loading loading = ui.AddComponent<Loading> ();
-		loading.LevelText = Add<Text> ("LevelText", ui);
-		loading.MsgPrint = Add<Text> ("Tip", ui);
-		loading.MsgPrint.gameObject.AddComponent<Localize> ();
-		loading.LevelSCR = Add<Image> ("LevelSCR", ui);
-		loading.Bg = Add<RawImage> ("Background", ui);
-		loading.BG_Texture = new Texture[] { Art ("Background_1"), Art ("Background_2"), Art ("Background_3") };
+		LoadingScreen (ui.AddComponent<Loading> (), ui);
 		Add<RotateBus> ("Spinner", ui).RotationValue = -180;
 	}
 
