@@ -207,9 +207,9 @@ public class MenuTests : GameTest {
 		Assert.True (Engine.QuitCalled);
 	}
 
-	// Job 8: the Facebook like gives 5 coins, then its button is greyed out for good.
+	// Job 8: the Facebook like gives 5 coins, then its button is greyed out for good; rate-us gives 5.
 	[Fact]
-	public void FacebookLikeGivesFiveCoinsOnce () {
+	public void FacebookLikeOnceAndRateUsGiveCoins () {
 		StartGame ();
 		Run ("click Splash.FbLikeClick");
 		Assert.Equal ("5", Text ("Coins"));
@@ -218,6 +218,11 @@ public class MenuTests : GameTest {
 		Assert.Equal (5, Pref ("School_Total_Coins"));
 		Assert.False (S.FBLike.GetComponent<UIButton> ().enabled);
 		Assert.Equal (0.4f, S.FBLike.color.a);
+		// The rate-us prompt's coin button gives 5 more and opens the store page.
+		Run ("click Splash.RateUs_Coin");
+		Assert.Equal ("10", Text ("Coins"));
+		Assert.Equal (1, Pref ("RateClick"));
+		Assert.Contains ("play.google.com", Engine.OpenedUrls.Last ());
 	}
 
 	// Job 8: offline a video shows the popup; online it grants its prize and the label follows.
