@@ -27,6 +27,10 @@ public class LevelTests : GameTest {
 		Assert.Equal (6, Pref ("Weather"));
 		Assert.Equal ("City2_Day", Engine.ActiveScene);
 		Assert.Equal (new[] { "City2_Day", "PlayArea" }, Engine.LoadedScenes.Skip (Engine.LoadedScenes.Count - 2));
+		// Traffic is chosen by city, run by the city's manager.
+		TSTrafficSpawner traffic = Object.FindObjectOfType<TSTrafficSpawner> ();
+		Assert.Equal (Play.City2_Vehicles.Select (v => v.model), traffic.cars.Select (v => v.model));
+		Assert.Same (Object.FindObjectOfType<TSMainManager> (), traffic.manager);
 		Run ("click PlayArea.HomeClick", "wait 1.1");
 		Assert.Equal ("Loading", Engine.ActiveScene);
 		Run ("wait 6");
@@ -87,6 +91,7 @@ public class LevelTests : GameTest {
 		Assert.Equal ("Desert_2", Engine.ActiveScene);
 		Assert.Equal (2, Pref ("Weather"));
 		Assert.Equal (15, Play.TargetMistakes);
+		Assert.Equal (Play.Vehicles.Length, Object.FindObjectOfType<TSTrafficSpawner> ().amount);
 		Assert.True (Shown ("ChallengeTask"));
 		Assert.Equal ("Drive Econmically !", Text ("Challenge"));
 		Assert.True (GameObject.Find ("FuelBar"));
