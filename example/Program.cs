@@ -215,6 +215,9 @@ public class Host {
 		foreach (TweenPosition t in UnityEngine.Object.FindObjectsOfType<TweenPosition> ())
 			if (t.from != t.to && Vector3.Distance (t.transform.localPosition, t.to) < 0.5f)
 				s [Key (s, "panel " + t.name)] = "shown";
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource> ())
+			if (a.loop)
+				s [Key (s, "sound " + a.name)] = a.isPlaying ? "playing" : "stopped";
 		return s;
 	}
 

@@ -20,6 +20,14 @@ public class BGSound : MonoBehaviour {
 		DontDestroyOnLoad (gameObject);
 	}
 
+	/// <summary>
+	/// The music starts with the game unless the player turned it off.
+	/// </summary>
+	void Start () {
+		if (PlayerPrefs.GetInt ("soundImage") != 1)
+			bgPlay ();
+	}
+
 	public void bgPlay () {
 		BackGroundSound.Play ();
 	}

@@ -20,6 +20,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	public string RewardedId;
 
 	BannerView bannerView;
+	bool bannerShown;
 	InterstitialAd interstitial;
 	RewardBasedVideoAd rewardBasedVideo;
 
@@ -67,13 +68,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 			bannerView.LoadAd (CreateAdRequest ());
 		}
 		bannerView.Show ();
+		bannerShown = true;
 	}
 
 	/// <summary>
-	/// Called every frame in play: the banner is asked for only when there is none yet.
+	/// Called every frame in play: the banner is shown only when it is not showing.
 	/// </summary>
 	public void CallBanner () {
-		if (bannerView == null) {
+		if (!bannerShown) {
 			Banner_Bottom_Open ();
 		}
 	}
@@ -81,6 +83,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	public void ShowBannerAds () {
 		if (bannerView != null && PlayerPrefs.GetInt ("Remove_ads") != 1) {
 			bannerView.Show ();
+			bannerShown = true;
 		}
 	}
 
@@ -88,6 +91,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		if (bannerView != null) {
 			bannerView.Hide ();
 		}
+		bannerShown = false;
 	}
 
 	public void Show_I () {

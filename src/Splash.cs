@@ -222,6 +222,7 @@ public class Splash : MonoBehaviour
         SetVehicle_Status();
         Gifts();
         In_App_Purchase();
+        SelectedColor = PlayerPrefs.GetInt(CurrentVehicle + "_CurrentColor");
         CheckXP_CoinUnlock();
 
         // Any non-zero NeverDemo hides the replay-tutorial button.
@@ -1517,7 +1518,8 @@ public class Splash : MonoBehaviour
 
     /// <summary>
     /// LastVehicle is a tentative index used only by CheckAssetExist. On failure it is reset, so
-    /// CurrentVehicle never moves. On success ShowBus wraps CurrentVehicle into the same range.
+    /// CurrentVehicle never moves. On success ShowBus wraps CurrentVehicle into the same range and
+    /// LastVehicle follows it after the wrap.
     /// </summary>
     public void Vehicle_LeftClick()
     {
@@ -1527,8 +1529,8 @@ public class Splash : MonoBehaviour
         if (CheckAssetExist())
         {
             CurrentVehicle--;
-            LastVehicle = CurrentVehicle;
             ShowBus(PlayerPrefs.GetInt("UserVehicle"));
+            LastVehicle = CurrentVehicle;
         }
         else
         {
@@ -1544,8 +1546,8 @@ public class Splash : MonoBehaviour
         if(CheckAssetExist())
         {
             CurrentVehicle++;
-            LastVehicle = CurrentVehicle;
             ShowBus(PlayerPrefs.GetInt("UserVehicle"));
+            LastVehicle = CurrentVehicle;
         }
         else
         {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,18 @@ public abstract class GameTest {
 	/// Startup loading, then the menu.
 	/// </summary>
 	protected void StartGame () {
+		Host.Start ();
+	}
+
+	/// <summary>
+	/// A new run of the game on the prefs that this one leaves, as the host's prefs file keeps them.
+	/// </summary>
+	protected void Restart () {
+		string file = Path.GetTempFileName ();
+		Engine.SavePrefs (file);
+		Engine.Reset ();
+		Engine.LoadPrefs (file);
+		File.Delete (file);
 		Host.Start ();
 	}
 

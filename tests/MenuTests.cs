@@ -57,6 +57,18 @@ public class MenuTests : GameTest {
 		Assert.Equal ("日本語", Text ("Language"));
 	}
 
+	// Job 3: the music starts with a new run unless the player turned it off.
+	[Fact]
+	public void MusicFollowsItsSettingOverARestart () {
+		StartGame ();
+		Restart ();
+		Assert.True (GameObject.Find ("forSound").GetComponent<BGSound> ().BackGroundSound.isPlaying);
+		Run ("click Splash.musicOnOff");
+		Restart ();
+		Assert.False (GameObject.Find ("forSound").GetComponent<BGSound> ().BackGroundSound.isPlaying);
+		Assert.Equal ("OFF", Text ("Music"));
+	}
+
 	// Job 3: the steering choice sets RCC_Settings and is highlighted, also after a restart.
 	[Theory]
 	[InlineData ("SteeringClick", "Steering", false, true)]
@@ -123,6 +135,21 @@ public class MenuTests : GameTest {
 		Assert.Equal ("150 HP", Text ("HP"));
 	}
 
+	// Job 4: offline, the step after a wrap is checked against the vehicle it leads to.
+	[Theory]
+	[InlineData ("click Splash.Vehicle_LeftClick", "Vehicle_LeftClick", "400 HP")]
+	[InlineData ("click Splash.Vehicle_LeftClick,click Splash.Vehicle_RightClick", "Vehicle_RightClick", "120 HP")]
+	[InlineData ("click Splash.ChangeVehicle,click Splash.Vehicle_LeftClick,wait 1", "Vehicle_LeftClick", "380 HP")]
+	public void OfflineStepAfterAWrapKeepsTheVehicle (string wrap, string step, string hp) {
+		StartGame ();
+		Run ("click Splash.Career_Mode");
+		Run (wrap.Split (','));
+		Run ("online no", "click Splash." + step, "wait 1");
+		Assert.True (Shown ("NoInternet"));
+		Assert.Equal (hp, Text ("HP"));
+		Assert.True (S.RightB.enabled && S.LeftB.enabled);
+	}
+
 	// Job 5: exactly the price of car 3 pays it all and owns it; one short shows the popup.
 	[Theory]
 	[InlineData ("Vehicle_BuyClick", "School_Total_XP", 0, "EnoughXP")]
@@ -143,10 +170,12 @@ public class MenuTests : GameTest {
 	}
 
 	// Job 6: colour 4 bought for 25 coins becomes car 0's colour; an owned pick needs no payment;
-	// after a restart the garage car wears the saved colour, not the last preview.
+	// after a restart the garage car wears the saved colour, not the last preview nor colour 0,
+	// though that is owned too.
 	[Fact]
 	public void PaintBoughtWithCoinsIsKeptOverRestart () {
 		PlayerPrefs.SetInt ("School_Total_Coins", 25);
+		PlayerPrefs.SetInt ("0_Color_0", 1);
 		StartGame ();
 		Run ("click Splash.Career_Mode", "click Splash.PaintClick", "click Palette.ColorClick 4");
 		Assert.Equal (Scenes.Palette [4], CarColour (0));
@@ -267,7 +296,8 @@ public class MenuTests : GameTest {
 		Assert.False (Shown ("LanguagePicker") || Active ("ShowTutorial"));
 	}
 
-	// Job 10: bought packs show "Purchased" and are disabled; with Remove_ads no banner shows.
+	// Job 10: bought packs show "Purchased" and are disabled; with Remove_ads no banner shows, else
+	// the banner shows again once in play.
 	[Theory]
 	[InlineData (0, "$1.99", "$0.99")]
 	[InlineData (1, "Purchased", "Purchased")]
@@ -279,5 +309,8 @@ public class MenuTests : GameTest {
 		Assert.Equal ((coins, ads), (Text ("Coins_3500Label"), Text ("Remove_AdsLabel")));
 		Assert.Equal (bought == 0, S.Coins_3500.enabled && S.Remove_Ads.enabled);
 		Assert.Equal (bought == 0 ? 2 : 0, BannerView.ShowCalls);
+		Run ("click City1_Level1.LevelClick", "wait 10");
+		Assert.Equal ("PlayArea", Engine.LoadedScenes.Last ());
+		Assert.Equal (bought == 0 ? 3 : 0, BannerView.ShowCalls);
 	}
 }
