@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// A button of the level, challenge or free-ride panel: stores the chosen city, level or challenge
-/// and loads the Loading scene behind the fade. A career level opens only up to one past the
+/// A button of the level, challenge or free-ride panel: stores the chosen city, level and challenge
+/// (0 on the career and free-ride buttons) and loads the Loading scene behind the fade. A career level opens only up to one past the
 /// city's unlocked level.
 /// </summary>
 public class LevelSelect : MonoBehaviour {
@@ -20,9 +20,8 @@ public class LevelSelect : MonoBehaviour {
 		PlayerPrefs.SetInt ("City", City);
 		if (Mode == 1) {
 			PlayerPrefs.SetInt (City + "LevelNo", Level);
-		} else if (Mode == 3) {
-			PlayerPrefs.SetInt ("Challenge", Challenge);
 		}
+		PlayerPrefs.SetInt ("Challenge", Challenge);
 		PlayerPrefs.SetInt ("Home", 0);
 		FindObjectOfType<Fading> ().EndFade ();
 		Invoke ("LoadLevel", 1f);

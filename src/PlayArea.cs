@@ -672,6 +672,7 @@ public class PlayArea : MonoBehaviour
 	public void ResumeClick()
 	{
 		ClickSound();
+		CancelInvoke("TimeZero");
 		// Time is restored before the reverse tween is played, so the menu can animate out.
 		Time.timeScale = 1;
 		AudioListener.volume = 1f;
@@ -698,14 +699,9 @@ public class PlayArea : MonoBehaviour
 		int Mode = PlayerPrefs.GetInt("Mode");
 		if (Mode == 1)
 		{
-			int City = PlayerPrefs.GetInt("City");
-			int Level = PlayerPrefs.GetInt(City + "LevelNo");
-			// LevelUp advanced the level key on a win. Stepping it back here makes Loading replay
-			// the same level, and the bound of 6 mirrors LevelUp's.
-			if (Level < 6)
-			{
-				PlayerPrefs.SetInt(City + "LevelNo", Level - 1);
-			}
+			// LevelUp advanced the level key on a win. Setting it back to the level this run
+			// played makes Loading replay the same level.
+			PlayerPrefs.SetInt(City + "LevelNo", Level);
 		}
 
 		bgSoud = GameObject.Find("forSound");
@@ -1514,6 +1510,7 @@ public class PlayArea : MonoBehaviour
 
 	public void FlipVehicleClick()
 	{
+		CancelInvoke("TimeZero");
 		RCCV3.ResetCar();
 		Time.timeScale = 1;
 		AudioListener.volume = 1f;

@@ -344,6 +344,16 @@ public class DrivingTests : GameTest {
 		Assert.True (Shown ("RouteFailed"));
 	}
 
+	// A challenge played before leaves no fuel rule in a career level.
+	[Fact]
+	public void CareerAfterAChallengeHasNoFuelRule () {
+		Drive ("Challenge_Mode", "Challenge_7", "ChallengeClose");
+		Run ("click PlayArea.HomeClick", "wait 8", "click Splash.Career_Mode", "click Splash.Vehicle_Select",
+			"click City1_Level1.LevelClick", "wait 7", "click PlayArea.Steering", "click PlayArea.SeatbeltClick",
+			"set RCC_CarControllerV3.gasInput 1", "wait 65");
+		Assert.False (Play.GameOver);
+	}
+
 	// A run lost in the bay stays lost.
 	[Fact]
 	public void ALostRunIsNotWonByParking () {
@@ -371,19 +381,33 @@ public class DrivingTests : GameTest {
 		Assert.Equal (xp, Pref ("School_Total_XP"));
 	}
 
-	// After a win, retry replays the same level and restart goes on to the next.
+	// After a win, retry replays the same level (also level 5, which moves on to the last) and
+	// restart goes on to the next.
 	[Theory]
-	[InlineData ("RetryClick", 1)]
-	[InlineData ("RestartClick", 2)]
-	public void RetryReplaysTheLevelAndRestartGoesOn (string button, int level) {
-		Drive ();
+	[InlineData ("RetryClick", 1, 1, 0, 1)]
+	[InlineData ("RetryClick", 2, 5, 4, 5)]
+	[InlineData ("RestartClick", 1, 1, 0, 2)]
+	public void RetryReplaysTheLevelAndRestartGoesOn (string button, int city, int played, int unlock, int level) {
+		PlayerPrefs.SetInt (city + "_UnlockLevel", unlock);
+		Drive (button: "City" + city + "_Level" + played);
 		Park ();
 		Run ("click PlayArea." + button, "wait 0.9");
 		Assert.Equal (1f, Object.FindObjectOfType<Fading> ().FadeSprite.alpha);
 		Run ("wait 7");
-		Assert.Equal ("City1_Day", Engine.ActiveScene);
-		Assert.Equal (level, Pref ("1LevelNo"));
+		Assert.Equal ("City" + city + "_Day", Engine.ActiveScene);
+		Assert.Equal (level, Pref (city + "LevelNo"));
 		Assert.True (GameObject.Find ("Level_" + level + "(Clone)"));
+	}
+
+	// Resume or flip within the pause's half second keeps time running.
+	[Theory]
+	[InlineData ("ResumeClick")]
+	[InlineData ("FlipVehicleClick")]
+	public void QuickResumeKeepsTimeRunning (string button) {
+		Drive ();
+		Run ("click PlayArea.PauseClick", "wait 0.2", "click PlayArea." + button, "wait 3");
+		Assert.Equal (1f, Time.timeScale);
+		Assert.Equal ("00:03", Text ("Timer"));
 	}
 
 	// Played minutes are added once, however the run ends and is left.
