@@ -59,7 +59,8 @@ public class Host {
 			Touch (w [1], w [2]);
 			break;
 		case "hit":
-			Engine.Collide (Player, Find (w [1]));
+			// hit OBJECT: the player's vehicle collides with it; hit OBJECT OTHER: the two collide.
+			Engine.Collide (w.Length > 2 ? Find (w [1]) : Player, Find (w [w.Length - 1]));
 			Wait (0);
 			break;
 		case "type":

@@ -526,12 +526,14 @@ public static class Scenes {
 		level.Snow.SetActive (false);
 		level.Water = new Material { name = "Water" };
 
-		GameObject cam = Obj ("RCCCamera");
+		// The RCC camera rig follows the car; the player's camera under it is the one that shakes.
+		GameObject rig = Obj ("RCCCamera");
+		rig.AddComponent<RCC_Camera> ();
+		RCC_ProtectCameraFromWallClip clip = rig.AddComponent<RCC_ProtectCameraFromWallClip> ();
+		GameObject cam = Obj ("Camera", rig);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera> ();
-		cam.AddComponent<RCC_Camera> ();
-		RCC_ProtectCameraFromWallClip clip = cam.AddComponent<RCC_ProtectCameraFromWallClip> ();
-		pa.CV = Add<Camera_Vibrate> ("CameraShake", cam);
+		pa.CV = cam.AddComponent<Camera_Vibrate> ();
 		pa.CV.RccPro = clip;
 		pa.CV.shakeDuration = 0;
 
@@ -683,14 +685,17 @@ public static class Scenes {
 
 		// Free-ride props: a deer that runs when the player drives into its trigger facing its
 		// way, and the rock that sends it back.
+		// The deer faces the trigger's way with no turned parent, and the rock stands 12 m ahead.
 		GameObject trigger = Zone ("DeerTrigger", "Deer");
 		trigger.transform.rotation = Quaternion.Euler (0, 180, 0);
-		DeerRun deer = Add<DeerRun> ("Deer", trigger);
+		DeerRun deer = Add<DeerRun> ("Deer");
+		deer.transform.position = new Vector3 (8, 0, 10);
+		deer.transform.rotation = trigger.transform.rotation;
 		deer.speed = 4;
 		deer.gameObject.AddComponent<Animation> ();
 		deer.gameObject.AddComponent<BoxCollider> ();
 		trigger.AddComponent<DeerTrigger> ().Deers = new[] { deer };
-		Obj ("Rock").AddComponent<BoxCollider> ();
+		Obj ("Rock").AddComponent<BoxCollider> ().transform.position = new Vector3 (8, 0, -2);
 
 		GameObject bicycle = Obj ("Bicycle");
 		bicycle.AddComponent<TSSimpleCar> ();

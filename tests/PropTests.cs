@@ -79,22 +79,28 @@ public class PropTests : GameTest {
 		Assert.False (dash.gameObject.activeSelf);
 	}
 
-	// Job 24: driving into the deer trigger its way makes the deer run; the rock sends it back.
+	// Job 24: driving into the deer trigger its way (free ride city 1 starts so) makes the deer run
+	// along its facing; at the rock it goes back to its start.
 	[Fact]
-	public void DeerRunsAndTheRockSendsItBack () {
+	public void DeerRunsToTheRockAndGoesBack () {
 		Drive ("Free_Mode", "FreeRide_City1");
-		DeerRun deer = Object.FindObjectOfType<DeerRun> ();
-		Vector3 start = deer.transform.localPosition;
-		Play.PlayerBus.transform.rotation = Quaternion.Euler (0, 90, 0);
-		Run ("touch DeerTrigger enter", "touch DeerTrigger exit");
-		Assert.False (deer.Run);
-		Play.PlayerBus.transform.rotation = Quaternion.Euler (0, 182, 0);
+		Transform deer = GameObject.Find ("Deer").transform;
+		Vector3 start = deer.position;
 		Run ("touch DeerTrigger enter", "wait 1");
-		Assert.True (deer.Run);
-		Assert.True (Vector3.Distance (start, deer.transform.localPosition) > 3);
-		Engine.Collide (deer.gameObject, GameObject.Find ("Rock"));
-		Assert.Equal (start, deer.transform.localPosition);
-		Assert.Equal ("Idle", deer.GetComponent<Animation> ().LastPlayed);
+		Assert.Equal ("Run", deer.GetComponent<Animation> ().LastPlayed);
+		Assert.True (Vector3.Distance (start + deer.forward * 4, deer.position) < 0.1f);
+		Run ("wait 2");
+		Assert.True (Vector3.Distance (GameObject.Find ("Rock").transform.position, deer.position) < 0.1f);
+		Run ("hit Deer Rock");
+		Assert.Equal (("Idle", start), (deer.GetComponent<Animation> ().LastPlayed, deer.position));
+	}
+
+	// Entered another way (free ride city 2 starts facing 0) the deer stays.
+	[Fact]
+	public void DeerStaysWhenTheTriggerIsEnteredAnotherWay () {
+		Drive ("Free_Mode", "FreeRide_City2");
+		Run ("touch DeerTrigger enter", "wait 1");
+		Assert.False (Object.FindObjectOfType<DeerRun> ().Run);
 	}
 
 	// Job 25: a full brake stops and idles the rider once; releasing starts and runs once.
@@ -110,18 +116,21 @@ public class PropTests : GameTest {
 		Assert.Equal (new[] { "Run", "Stop", "Idle", "Start", "Run" }, rider.Triggers);
 	}
 
-	// Job 26: a crash shakes the camera for its duration, then puts it back at rest.
+	// Job 26: a crash shakes the player's camera within shakeAmount for its duration, then puts it
+	// back at rest.
 	[Fact]
 	public void CrashShakesTheCameraThenRests () {
 		Drive ("Career_Mode", "City1_Level1");
-		Camera_Vibrate shake = Object.FindObjectOfType<Camera_Vibrate> ();
-		Vector3 rest = shake.transform.localPosition;
+		Transform camera = Camera.main.transform;
+		Vector3 rest = camera.localPosition;
+		RCC_ProtectCameraFromWallClip clip = Object.FindObjectOfType<RCC_ProtectCameraFromWallClip> ();
 		Run ("hit Wall");
-		Assert.True (shake.RccPro.Vibrate);
-		Assert.NotEqual (rest, shake.transform.localPosition);
+		Assert.True (clip.Vibrate);
+		float off = Vector3.Distance (rest, camera.localPosition);
+		Assert.True (off > 0 && off <= Object.FindObjectOfType<Camera_Vibrate> ().shakeAmount);
 		Run ("wait 0.3");
-		Assert.False (shake.RccPro.Vibrate);
-		Assert.Equal (rest, shake.transform.localPosition);
+		Assert.False (clip.Vibrate);
+		Assert.Equal (rest, camera.localPosition);
 	}
 
 	// Job 27: the Loading screen's spinner turns about Z at its rate.
