@@ -2168,7 +2168,9 @@ public class Splash : MonoBehaviour
                 url = CarUrl[LastVehicle - 1];
             }
             else
+            {
                 return true;
+            }
         }
         else
         {
@@ -2185,7 +2187,9 @@ public class Splash : MonoBehaviour
                 url = BusUrl[LastVehicle - 1];
             }
             else
+            {
                 return true;
+            }
         }
 
 

@@ -1,14 +1,11 @@
-// Stand-in for Android Native (Stan's Assets): native dialogs and popups (printed, answered by the host), the status bar and the example base.
+// Stand-in for Android Native (Stan's Assets): native dialogs and popups (printed), the status bar and the example base.
 using System;
 using UnityEngine;
 
 public enum AndroidDialogResult { YES, NO }
 
-/// <summary>A yes/no dialog: printed when created; the host answers it with Answer (Open is the one waiting).</summary>
+/// <summary>A yes/no dialog: printed when created.</summary>
 public class AndroidDialog {
-	public static AndroidDialog Open;
-	static AndroidDialog() { Engine.Resetting += () => { Open = null; }; }
-
 	public event Action<AndroidDialogResult> ActionComplete;
 
 	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
@@ -16,14 +13,7 @@ public class AndroidDialog {
 	public static AndroidDialog Create(string title, string message, string yes, string no) {
 		AndroidDialog d = new AndroidDialog();
 		Engine.Print("Dialog: " + title + ": " + message + " [" + yes + " / " + no + "]");
-		Open = d;
 		return d;
-	}
-
-	public void Answer(AndroidDialogResult result) {
-		if (Open == this) Open = null;
-		Engine.Print("Dialog answered: " + result);
-		if (ActionComplete != null) ActionComplete(result);
 	}
 }
 

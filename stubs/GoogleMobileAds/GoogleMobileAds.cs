@@ -28,29 +28,22 @@ namespace GoogleMobileAds.Api {
 		public static int ShowCalls;
 		static BannerView() { Engine.Resetting += () => { ShowCalls = 0; }; }
 
-		public AdPosition Position { get; private set; }
-		public bool IsLoaded { get; private set; }
-		public bool IsShown { get; private set; }
+		readonly AdPosition position;
 
-		public BannerView(string adUnitId, AdSize size, AdPosition position) { Position = position; }
+		public BannerView(string adUnitId, AdSize size, AdPosition position) { this.position = position; }
 
-		public void LoadAd(AdRequest request) { IsLoaded = true; }
+		public void LoadAd(AdRequest request) { }
 
 		public void Show() {
 			ShowCalls++;
-			IsShown = true;
-			Engine.Print("Ad: banner shown (" + Position + ")");
+			Engine.Print("Ad: banner shown (" + position + ")");
 		}
 
-		public void Hide() { IsShown = false; }
+		public void Hide() { }
 	}
 
 	/// <summary>A full-screen ad: Show shows the loaded ad, which the player closes at once; it must be loaded again for the next one.</summary>
 	public class InterstitialAd {
-		public static int Shown;
-		static InterstitialAd() { Engine.Resetting += () => { Shown = 0; }; }
-
-		public event EventHandler<EventArgs> OnAdClosed;
 		bool loaded;
 
 		public InterstitialAd(string adUnitId) { }
@@ -61,9 +54,7 @@ namespace GoogleMobileAds.Api {
 		public void Show() {
 			if (!loaded) { Engine.Print("Ad: interstitial not loaded"); return; }
 			loaded = false;
-			Shown++;
 			Engine.Print("Ad: interstitial shown");
-			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 	}
 
@@ -73,7 +64,7 @@ namespace GoogleMobileAds.Api {
 		static RewardBasedVideoAd() { Engine.Resetting += () => { instance = null; }; }
 		public static RewardBasedVideoAd Instance { get { if (instance == null) instance = new RewardBasedVideoAd(); return instance; } }
 
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed;
+		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<Reward> OnAdRewarded;
 		bool loaded;
 
@@ -81,7 +72,6 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd(AdRequest request, string adUnitId) {
 			loaded = true;
-			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
 		}
 
 		public bool IsLoaded() { return loaded; }
@@ -90,8 +80,6 @@ namespace GoogleMobileAds.Api {
 			if (!loaded) { Engine.Print("Ad: rewarded video not loaded"); return; }
 			loaded = false;
 			Engine.Print("Ad: rewarded video played");
-			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
-			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
 			if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}

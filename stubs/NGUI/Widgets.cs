@@ -39,10 +39,7 @@ public class UIButton : MonoBehaviour {
 	}
 }
 
-/// <summary>Centres its scroll list on this item; the stand-in records the item last centred.</summary>
+/// <summary>Centres its scroll list on this item (no scroll list here).</summary>
 public class UICenterOnClick : MonoBehaviour {
-	public static UICenterOnClick LastCentered;
-	static UICenterOnClick() { Engine.Resetting += () => { LastCentered = null; }; }
-
-	public void CenterClick() { LastCentered = this; }
+	public void CenterClick() { }
 }

@@ -40,9 +40,7 @@ public class RCC_CarControllerV3 : MonoBehaviour {
 	public bool engineRunning = false;
 
 	public bool semiAutomaticGear = false;
-	public int currentGear = 0;
 	public int direction = 1;
-	public bool changingGear = false;
 	public float gearShiftingDelay = .35f;
 
 	public IndicatorsOn indicatorsOn = IndicatorsOn.Off;
@@ -57,11 +55,8 @@ public class RCC_CarControllerV3 : MonoBehaviour {
 
 	/// <summary>Shifts after gearShiftingDelay: -1 is reverse, 0 and up are forward gears.</summary>
 	public IEnumerator ChangingGear(int gear) {
-		changingGear = true;
 		yield return new WaitForSeconds(gearShiftingDelay);
-		if (gear == -1) { currentGear = 0; direction = -1; }
-		else { currentGear = gear; direction = 1; }
-		changingGear = false;
+		direction = gear == -1 ? -1 : 1;
 	}
 
 	/// <summary>Puts the car back on its wheels, standing still.</summary>
@@ -98,8 +93,7 @@ public class RCC_MobileButtons : MonoBehaviour {
 	static RCC_MobileButtons() { Engine.Resetting += () => { SpeedLimit = false; }; }
 }
 
-/// <summary>A dashboard toggle; Check() re-reads the car's state (the stand-in counts the checks).</summary>
+/// <summary>A dashboard toggle; Check() re-reads the car's state (nothing to show here).</summary>
 public class RCC_UIDashboardButton : MonoBehaviour {
-	public int CheckCount;
-	public void Check() { CheckCount++; }
+	public void Check() { }
 }

@@ -7,9 +7,8 @@ namespace UnityEngine {
 		public float volume = 1f;
 		public bool loop;
 		bool playing;
-		public int PlayCount;      // Play calls
 		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; PlayCount++; }
+		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
 	}
 
@@ -38,7 +37,6 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public int PlayCount;
-		public void Play() { PlayCount++; }
+		public void Play() { }
 	}
 }

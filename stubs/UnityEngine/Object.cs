@@ -143,13 +143,6 @@ namespace UnityEngine {
 				if (g.tag == tag && g.InScene && g.activeInHierarchy) return g;
 			return null;
 		}
-
-		// Calls the named method on every component that has it (not on inactive objects, as Unity).
-		public void SendMessage(string methodName, object value = null) {
-			if (!activeInHierarchy) return;
-			foreach (Component c in components.ToArray())
-				if (!c.destroyed) Messages.Send(c, methodName, value, value != null);
-		}
 	}
 
 	public class Component : Object {
