@@ -685,12 +685,11 @@ public static class Scenes {
 
 		// Free-ride props: a deer that runs when the player drives into its trigger facing its
 		// way, and the rock that sends it back.
-		// The deer faces the trigger's way with no turned parent, and the rock stands 12 m ahead.
+		// The deer stands under its turned trigger, facing its way, and the rock stands 12 m ahead.
 		GameObject trigger = Zone ("DeerTrigger", "Deer");
 		trigger.transform.rotation = Quaternion.Euler (0, 180, 0);
-		DeerRun deer = Add<DeerRun> ("Deer");
+		DeerRun deer = Add<DeerRun> ("Deer", trigger);
 		deer.transform.position = new Vector3 (8, 0, 10);
-		deer.transform.rotation = trigger.transform.rotation;
 		deer.speed = 4;
 		deer.gameObject.AddComponent<Animation> ();
 		deer.gameObject.AddComponent<BoxCollider> ();

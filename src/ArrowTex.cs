@@ -7,7 +7,8 @@ using System.Collections;
 /// </summary>
 public class ArrowTex : MonoBehaviour {
 	public MeshRenderer[] Mat;
-	void Start () {
+	// Started on each enable, as OnDisable stops it.
+	void OnEnable () {
 		StartCoroutine("StartAnimation");
 	}
 	IEnumerator StartAnimation(){

@@ -101,6 +101,8 @@ public class CityLevel : MonoBehaviour
         // The cache version is fixed at 1. The same URL with the same version is served from the
         // cache instead of being downloaded again.
         var download = WWW.LoadFromCacheOrDownload(url, 1);
+        // The bundle is read only once the download (or the cache load) has finished.
+        yield return download;
         AssetBundle bundle = download.assetBundle;
         // The asset name is built from Vehicle_No; for example, 5 becomes "Car_5.prefab". The
         // bundle must contain an asset with that exact name.
@@ -132,6 +134,7 @@ public class CityLevel : MonoBehaviour
     {
         string url = PlayerPrefs.GetString("CacheURL");
         var download = WWW.LoadFromCacheOrDownload(url, 1);
+        yield return download;
         AssetBundle bundle = download.assetBundle;
         // Example asset name: Vehicle_No 3 gives "Bus_3.prefab".
         AssetBundleRequest bundleRequest = bundle.LoadAssetAsync("Bus_" + PlayerPrefs.GetInt("Vehicle_No") + ".prefab", typeof(GameObject));

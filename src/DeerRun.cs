@@ -29,7 +29,7 @@ public class DeerRun : MonoBehaviour
     {
         if (Run)
         {
-            transform.localPosition += transform.forward * Time.deltaTime * speed;
+            transform.position += transform.forward * Time.deltaTime * speed;
         }
     }
 

@@ -27,13 +27,12 @@ public class Detector : MonoBehaviour {
     {
         if (Other.CompareTag("Untagged"))
         {
-            // The origin is a local position plus a world direction, so the ray starts near the
-            // world origin and not at the ray transform.
-            if(Physics.Raycast(LeftRay.localPosition+transform.forward, transform.forward, out hit))
+            // The ray starts one unit ahead of the left ray point, in world space.
+            if(Physics.Raycast(LeftRay.position+transform.forward, transform.forward, out hit))
             {
                 Debug.Log(hit.point);
             }
-            Debug.DrawRay(LeftRay.localPosition + transform.forward, transform.forward * 20, Color.red);
+            Debug.DrawRay(LeftRay.position + transform.forward, transform.forward * 20, Color.red);
         }
         
     }

@@ -290,6 +290,10 @@ public class GameWin : MonoBehaviour
                 }
 
             }
+            if (Other.CompareTag("ParkingPlace"))
+            {
+                ParkTime = 0;
+            }
             if (Other.CompareTag("Arrow"))
             {
                 Other.GetComponentInParent<Arrow>().ShowArrow(Other.name);
@@ -309,8 +313,8 @@ public class GameWin : MonoBehaviour
         {
             angle = Vector3.Angle(Parent.forward, other.transform.forward);
 
-            // Facing within 5 degrees of the bay's forward for more than 2 seconds wins, and
-            // re-tagging the bay stops a second win.
+            // Facing within 5 degrees of the bay's forward for more than 2 seconds in a row wins,
+            // and re-tagging the bay stops a second win.
             if (angle > -5f && angle < 5f)
             {
                 ParkTime = ParkTime + Time.deltaTime;
@@ -330,6 +334,7 @@ public class GameWin : MonoBehaviour
             }
             else if (angle > 165f && angle < 190f)
             {
+                ParkTime = 0;
                 if (TurnAround.transform.localScale.x < .5f)
                 {
                     TurnAround.PlayForward();
@@ -337,13 +342,15 @@ public class GameWin : MonoBehaviour
 
 
             }
+            else
+            {
+                ParkTime = 0;
+            }
 
         }
-
-
-        // This runs for every collider the car stays in, so inside a parking bay a shown hint is
-        // also played in reverse each frame.
-        if (TurnAround.transform.localScale.x > .5f)
+        // Any other collider the car stays in hides a shown hint; the bay keeps it while the car
+        // faces the wrong way.
+        else if (TurnAround.transform.localScale.x > .5f)
         {
             TurnAround.PlayReverse();
         }

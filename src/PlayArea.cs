@@ -468,7 +468,7 @@ public class PlayArea : MonoBehaviour
 			if (bgSoud)
 			{
 				BGSound BS = bgSoud.GetComponent<BGSound>();
-				BS.bgStop();
+				BS.bgPlay();
 			}
 		}
 		else
@@ -872,7 +872,8 @@ public class PlayArea : MonoBehaviour
 			Failed_MistakesTxt.text = TotalMistakes.ToString();
 			Failed_TotalXpTxt.text = TotalXP.ToString() + " XP";
 
-			if (PlayerPrefs.GetInt("School_Total_XP") > TotalXP)
+			// Earned XP is always added; a loss is taken while the total is above it.
+			if (TotalXP > 0 || PlayerPrefs.GetInt("School_Total_XP") > TotalXP)
 			{
 				PlayerPrefs.SetInt("School_Total_XP", TotalXP + PlayerPrefs.GetInt("School_Total_XP"));
 			}

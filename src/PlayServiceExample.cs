@@ -100,6 +100,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 			GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
 			GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
 			GooglePlaySavedGamesManager.ActionGameSaveUIClosed -= GooglePlaySavedGamesManager_ActionGameSaveUIClosed;
+			GooglePlaySavedGamesManager.ActionGameSaveResult -= ActionGameSaveResult;
 		}
 
 		if(!SA.Common.Pattern.Singleton<GooglePlayManager>.IsDestroyed) {
@@ -439,9 +440,8 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 	}
 
 	private void SighDialogComplete(AndroidDialogResult res) {
-		if(res == AndroidDialogResult.YES) {
-			// The first account in the device list is used, so the list must not be empty when YES
-			// is chosen.
+		// The first account in the device list is used, and only when there is one.
+		if(res == AndroidDialogResult.YES && SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.deviceGoogleAccountList.Count > 0) {
 			SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect(SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.deviceGoogleAccountList[0]);
 		} 
 	}
@@ -572,14 +572,14 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 	private void ActionGameSaveResult (GP_SpanshotLoadResult result)
 	{
 		GooglePlaySavedGamesManager.ActionGameSaveResult -= ActionGameSaveResult;
-		if (result.IsSucceeded) {
-		}
-		// The loading indicator is hidden and the saved message shown whether or not the save
+		// The loading indicator is hidden either way; the saved message shows only when the save
 		// succeeded.
 		Loading.PlayReverse ();
 		Round.gameObject.SetActive (false);
-		GameSaved.PlayForward ();
-		GameSaved_1.PlayForward ();
+		if (result.IsSucceeded) {
+			GameSaved.PlayForward ();
+			GameSaved_1.PlayForward ();
+		}
 	}
 	IEnumerator MakeScreenshotAndSaveGameData()
 	{

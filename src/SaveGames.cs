@@ -55,6 +55,7 @@ public class SaveGames : MonoBehaviour
 		GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
 		GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
 		GooglePlaySavedGamesManager.ActionGameSaveUIClosed -= GooglePlaySavedGamesManager_ActionGameSaveUIClosed;
+		GooglePlaySavedGamesManager.ActionGameSaveResult -= ActionGameSaveResult;
 
 	}
 
@@ -202,7 +203,7 @@ public class SaveGames : MonoBehaviour
 
 	/// <summary>
 	/// One-shot handler. It removes itself because a fresh subscription is added for every save. It
-	/// plays the saved animation without checking the result.
+	/// plays the saved animation only when the save succeeded.
 	/// </summary>
 	void ActionGameSaveResult(GP_SpanshotLoadResult result) {
 		GooglePlaySavedGamesManager.ActionGameSaveResult -= ActionGameSaveResult;
@@ -210,8 +211,10 @@ public class SaveGames : MonoBehaviour
 		Loading.PlayReverse();
 		Round.gameObject.SetActive (false);
 
-		GameSaved.PlayForward();
-		GameSaved_1.PlayForward();
+		if(result.IsSucceeded) {
+			GameSaved.PlayForward();
+			GameSaved_1.PlayForward();
+		}
 	}
 	
 	IEnumerator MakeScreenshotAndSaveGameData() {

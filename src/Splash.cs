@@ -1998,7 +1998,7 @@ public class Splash : MonoBehaviour
     public UIButton LeftB, RightB;
     /// <summary>
     /// Disables both arrows at 30% alpha so the selected index cannot change while LoadObj is
-    /// running. They are enabled again only when LoadObj reaches its end.
+    /// running. They are enabled again when LoadObj reaches its end or its download fails.
     /// </summary>
     public void Load(string watercraftName)
     {
@@ -2033,11 +2033,16 @@ public class Splash : MonoBehaviour
     /// </summary>
     IEnumerator LoadObj(string watercraftName)
     {
+        // The type and slot are taken when loading starts, since a mode or type switch resets
+        // CurrentVehicle and the arrows while the load runs.
+        int Type = PlayerPrefs.GetInt("UserVehicle");
+        int Slot = CurrentVehicle;
         if (Caching.IsVersionCached(url, 1))
         {
             loadingObj.SetActive(true);
             loadingText.text = "Loading...";
             WWW download = WWW.LoadFromCacheOrDownload(url, 1);
+            yield return download;
 
             if (string.IsNullOrEmpty(download.error))
             {
@@ -2045,27 +2050,25 @@ public class Splash : MonoBehaviour
                 AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(watercraftName, typeof(GameObject));
                 yield return bundleRequest;
 
-                // UserVehicle is read after the yield, so the list that receives the vehicle is
-                // decided by the type selected when loading ends.
-                if (PlayerPrefs.GetInt("UserVehicle") == 0)
+                if (Type == 0)
                 {
                     GameObject go = bundleRequest.asset as GameObject;
 
-                    // Instantiated after the bundle request yields, so the result lands in
-                    // whatever slot CurrentVehicle names at that moment. Load greys out the arrows
-                    // to keep that index fixed until the download finishes.
-                    Cars_Array[CurrentVehicle] = Instantiate(go);
+                    Cars_Array[Slot] = Instantiate(go);
                     loadingText.text = string.Empty;
-                    CarPaint.instance.CarMat[CurrentVehicle] = Cars_Array[CurrentVehicle].GetComponent<CarMaterial>().CarColorMaterial;
+                    CarPaint.instance.CarMat[Slot] = Cars_Array[Slot].GetComponent<CarMaterial>().CarColorMaterial;
                     CarPaint.instance.Start();
                 }
                 else
                 {
 
                     GameObject go = bundleRequest.asset as GameObject;
-                    Bus_Array[CurrentVehicle] = Instantiate(go);
+                    Bus_Array[Slot] = Instantiate(go);
                     loadingText.text = string.Empty;
                 }
+                // A vehicle no longer on show stays hidden until ShowBus shows it.
+                (Type == 0 ? Cars_Array[Slot] : Bus_Array[Slot])
+                    .SetActive(Type == PlayerPrefs.GetInt("UserVehicle") && Slot == CurrentVehicle);
 
                 // Unload(false) frees the bundle but keeps the objects already instantiated from
                 // it.
@@ -2102,6 +2105,16 @@ public class Splash : MonoBehaviour
 
             if (!string.IsNullOrEmpty(download.error))
             {
+                // A failed download says so and gives the arrows and the screen back.
+                download.Dispose();
+                NoInternet_Blank.PlayForward();
+                NoInternet.PlayForward();
+                LeftB.defaultColor = new Color(0.196f, 0.373f, 0.463f, 1);
+                LeftB.enabled = true;
+                RightB.defaultColor = new Color(0.196f, 0.373f, 0.463f, 1);
+                RightB.enabled = true;
+                loadingObj.SetActive(false);
+                progressObject.SetActive(false);
                 yield break;
             }
 
@@ -2109,21 +2122,23 @@ public class Splash : MonoBehaviour
             AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(watercraftName, typeof(GameObject));
             yield return bundleRequest;
 
-            if (PlayerPrefs.GetInt("UserVehicle") == 0)
+            if (Type == 0)
             {
                 GameObject go = bundleRequest.asset as GameObject;
-                Cars_Array[CurrentVehicle] = Instantiate(go);
+                Cars_Array[Slot] = Instantiate(go);
                 loadingText.text = string.Empty;
-                CarPaint.instance.CarMat[CurrentVehicle] =
-                    Cars_Array[CurrentVehicle].GetComponent<CarMaterial>().CarColorMaterial;
+                CarPaint.instance.CarMat[Slot] =
+                    Cars_Array[Slot].GetComponent<CarMaterial>().CarColorMaterial;
                 CarPaint.instance.Start();
             }
             else
             {
                 GameObject go = bundleRequest.asset as GameObject;
-                Bus_Array[CurrentVehicle] = Instantiate(go);
+                Bus_Array[Slot] = Instantiate(go);
                 loadingText.text = string.Empty;
             }
+            (Type == 0 ? Cars_Array[Slot] : Bus_Array[Slot])
+                .SetActive(Type == PlayerPrefs.GetInt("UserVehicle") && Slot == CurrentVehicle);
 
             bundle.Unload(false);
             download.Dispose();

@@ -37,6 +37,17 @@ public class CloudTests : GameTest {
 		Assert.True (Shown ("NotConnected"));
 	}
 
+	// Job 11: a save that fails (signed out while it is made) shows no saved message.
+	[Fact]
+	public void FailedSaveShowsNoSavedMessage () {
+		StartWithProgress ();
+		Run ("click Splash.ShowSavedGamesUI");
+		GooglePlaySavedGamesManager.HostNewSave ();
+		Run ("click Splash.clearDefaultAccount", "wait 1");
+		Assert.Empty (GooglePlaySavedGamesManager.Saves);
+		Assert.False (Shown ("GameSaved"));
+	}
+
 	// Job 12: each value on its own board, achievements at their thresholds; clearing the
 	// account signs out and the advertising id is answered.
 	[Fact]

@@ -354,6 +354,20 @@ public class DrivingTests : GameTest {
 		Assert.False (Play.GameOver);
 	}
 
+	// Facing the bay the wrong way shows the turn-around hint, and it stays until the car faces it.
+	[Fact]
+	public void TurnAroundHintStaysWhileFacingTheWrongWay () {
+		Drive ();
+		Object.FindObjectOfType<CityLevel> ().SetParkingPosition ();
+		Transform bay = GameObject.Find ("Bay").transform;
+		Play.PlayerBus.transform.rotation = bay.rotation * Quaternion.Euler (0, 180, 0);
+		Run ("touch Bay enter", "wait 1");
+		Assert.Equal (1f, Play.TurnAround.transform.localScale.x);
+		Play.PlayerBus.transform.rotation = bay.rotation;
+		Run ("wait 1");
+		Assert.False (Shown ("TurnAround"));
+	}
+
 	// A run lost in the bay stays lost.
 	[Fact]
 	public void ALostRunIsNotWonByParking () {

@@ -129,4 +129,20 @@ public class LevelTests : GameTest {
 		Assert.Equal (Scenes.Palette [3], Play.PlayerBus.GetComponent<CarMaterial> ().CarColorMaterial.color);
 		Assert.Same (Play.PlayerBus.GetComponent<RCC_CarControllerV3> (), Play.RCCV3);
 	}
+
+	// A car or bus whose bundle is not here yet is downloaded before it is placed.
+	[Theory]
+	[InlineData (0, 5, "Car_5(Clone)")]
+	[InlineData (1, 2, "Bus_2(Clone)")]
+	public void VehicleNotYetDownloadedIsAwaited (int type, int vehicle, string name) {
+		StartGame ();
+		PlayerPrefs.SetInt ("Mode", 1);
+		PlayerPrefs.SetInt ("City", 1);
+		PlayerPrefs.SetInt ("1LevelNo", 1);
+		PlayerPrefs.SetInt ("UserVehicle", type);
+		PlayerPrefs.SetInt ("Vehicle_No", vehicle);
+		PlayerPrefs.SetString ("CacheURL", type == 0 ? Scenes.CarUrl (vehicle) : Scenes.BusUrl (vehicle));
+		Run ("load Loading", "wait 7");
+		Assert.Equal (name, Play.PlayerBus.name);
+	}
 }

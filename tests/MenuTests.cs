@@ -135,6 +135,27 @@ public class MenuTests : GameTest {
 		Assert.Equal ("150 HP", Text ("HP"));
 	}
 
+	// Job 4: a download cut off partway shows the popup and gives the arrows and screen back.
+	[Fact]
+	public void DownloadCutOffShowsThePopup () {
+		StartGame ();
+		Run ("click Splash.Career_Mode", "click Splash.Vehicle_RightClick", "wait 0.2", "online no", "wait 0.5");
+		Assert.True (Shown ("NoInternet"));
+		Assert.True (S.RightB.enabled && S.LeftB.enabled);
+		Assert.False (Active ("LoadingObj") || Active ("Progress"));
+	}
+
+	// Job 4: a switch to the buses while a car downloads keeps the car in its own slot, hidden.
+	[Fact]
+	public void SwitchDuringADownloadKeepsTheCarInItsSlot () {
+		StartGame ();
+		Run ("click Splash.Career_Mode", "click Splash.Vehicle_RightClick", "wait 0.2", "click Splash.ChangeVehicle", "wait 1");
+		Assert.Equal ("Car2(Clone)", S.Cars_Array [1].name);
+		Assert.False (S.Cars_Array [1].activeSelf);
+		Assert.True (S.Bus_Array [0].activeSelf);
+		Assert.Equal ("Bus1(Clone)", S.Bus_Array [0].name);
+	}
+
 	// Job 4: offline, the step after a wrap is checked against the vehicle it leads to.
 	[Theory]
 	[InlineData ("click Splash.Vehicle_LeftClick", "Vehicle_LeftClick", "400 HP")]

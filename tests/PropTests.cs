@@ -163,6 +163,8 @@ public class PropTests : GameTest {
 		Run ("touch Obstacle enter", "wait 0.5");
 		int rays = Debug.Rays.Count;
 		Assert.True (rays >= 30);
+		Detector detector = Object.FindObjectOfType<Detector> ();
+		Assert.Equal (detector.LeftRay.position + detector.transform.forward, Debug.Rays [rays - 1].start);
 		Run ("touch Obstacle exit", "wait 0.5");
 		Assert.Equal (rays, Debug.Rays.Count);
 	}
