@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// A button of the level, challenge or free-ride panel: stores the chosen city, level and challenge
-/// (0 on the career and free-ride buttons) and loads the Loading scene behind the fade. A career level opens only up to one past the
-/// city's unlocked level.
+/// (0 on the career and free-ride buttons) and loads the Loading scene behind the fade. A career
+/// level opens only up to one past the city's unlocked level.
 /// </summary>
 public class LevelSelect : MonoBehaviour {
 
