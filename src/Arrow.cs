@@ -54,9 +54,9 @@ public class Arrow : MonoBehaviour {
 					Arrows [current_Arrow - 2].SetActive (false);
 				}
 			}
-			// Parking is placed when the counter reaches Length minus 3, i.e. as the last arrow is
+			// Parking is placed when the counter reaches Length minus 2, i.e. as the last arrow is
 			// shown.
-			if (current_Arrow + 3== Arrows.Length) {
+			if (current_Arrow + 2== Arrows.Length) {
 				FindObjectOfType<CityLevel> ().SetParkingPosition ();
 			}
 		}

@@ -65,7 +65,8 @@ public class DrivingTests : GameTest {
 	[Fact]
 	public void ParkingWinsWithStarsAndUnlocksTheNextLevel () {
 		Drive ();
-		Run ("touch 0 enter", "touch 0 exit", "touch 1 enter", "touch 1 exit", "touch 2 enter", "touch 2 exit");
+		Run ("touch 0 enter", "touch 0 exit", "touch 1 enter", "touch 1 exit", "touch 2 enter", "touch 2 exit",
+			"touch 3 enter", "touch 3 exit");
 		Run ("touch Bay enter", "wait 1.9");
 		Assert.False (Play.GameOver);
 		Run ("wait 0.2", "wait 2");

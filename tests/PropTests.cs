@@ -33,6 +33,9 @@ public class PropTests : GameTest {
 		Assert.Null (GameObject.Find ("Bay"));
 		Run ("touch 2 enter", "touch 2 exit");
 		Assert.True (Active ("4") && !Active ("1"));
+		Assert.Null (GameObject.Find ("Bay"));
+		Run ("touch 3 enter", "touch 3 exit");
+		Assert.True (Active ("5"));
 		Assert.True (Vector3.Distance (new Vector3 (-77.37f, 1.43f, 127.45f), GameObject.Find ("Bay").transform.position) < 0.01f);
 	}
 
