@@ -213,9 +213,9 @@ public static class Scenes {
 		s.Language_Text = Label ("Language", settings);
 		s.LanguageName = new[] { "English", "中文", "日本語", "한국어", "Español", "Русский", "العربية" };
 		string[] controllers = { "Steering", "Arrows", "Tilt" };
-		s.Controllers = new UIButton[3];
-		s.Controller_Labels = new UILabel[3];
-		for (int i = 0; i < 3; i++) {
+		s.Controllers = new UIButton[controllers.Length];
+		s.Controller_Labels = new UILabel[controllers.Length];
+		for (int i = 0; i < controllers.Length; i++) {
 			s.Controllers [i] = Sprite<UIButton> (controllers [i], settings);
 			s.Controller_Labels [i] = TermLabel (controllers [i] + "_Label", s.Controllers [i].gameObject, controllers [i]);
 		}

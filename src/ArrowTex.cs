@@ -20,10 +20,10 @@ public class ArrowTex : MonoBehaviour {
 					if (!j.Equals (i)) {
 						// Accessing .material makes a per-renderer material instance, so shared
 						// materials are left unchanged.
-						Mat [j].material.color = new Color32 ((byte)(1f* 255), (byte)(1f* 255),(byte)(1f* 255), (byte)(1f* 255));
+						Mat [j].material.color = new Color32 (255, 255, 255, 255);
 					}
 				}
-				Mat [i].material.color = new Color32 ((byte)(1f* 255), (byte)(1f* 255),(byte)(0f* 255), (byte)(1f* 255));
+				Mat [i].material.color = new Color32 (255, 255, 0, 255);
 
 			}
 		}

@@ -79,7 +79,7 @@ public class Bus_Interior : MonoBehaviour {
 		carController = rcc;
 
 		// Each dashboard button is re-checked so its state matches the newly assigned vehicle.
-		RCC_UIDashboardButton[] dashboardButtons = FindObjectsOfType<RCC_UIDashboardButton>() as RCC_UIDashboardButton[];
+		RCC_UIDashboardButton[] dashboardButtons = FindObjectsOfType<RCC_UIDashboardButton>();
 
 		for (int i = 0; i < dashboardButtons.Length; i++) {
 			
@@ -99,10 +99,10 @@ public class Bus_Interior : MonoBehaviour {
 			return;
 
 		RPM = carController.engineRPM;
-		KMH = (float)carController.speed;
+		KMH = carController.speed;
 		indicators = carController.indicatorsOn;
-		Park =  (carController.handbrakeInput > .1f) ? true : false;
-		Headlights = (carController.lowBeamHeadLightsOn || carController.highBeamHeadLightsOn) ? true : false;
+		Park = carController.handbrakeInput > .1f;
+		Headlights = carController.lowBeamHeadLightsOn || carController.highBeamHeadLightsOn;
 
 		if (RPMNeedle) {
 			// Example: 4500 rpm gives 100 degrees of needle sweep.

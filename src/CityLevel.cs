@@ -110,7 +110,7 @@ public class CityLevel : MonoBehaviour
         // Waits for the asynchronous load before reading the asset.
         yield return bundleRequest;
         GameObject obj = bundleRequest.asset as GameObject;
-        Player = Instantiate(obj) as GameObject;
+        Player = Instantiate(obj);
         // Passing false unloads only the bundle's compressed data; objects already instantiated
         // from it keep their assets.
         bundle.Unload(false);
@@ -140,7 +140,7 @@ public class CityLevel : MonoBehaviour
         AssetBundleRequest bundleRequest = bundle.LoadAssetAsync("Bus_" + PlayerPrefs.GetInt("Vehicle_No") + ".prefab", typeof(GameObject));
         yield return bundleRequest;
         GameObject obj = bundleRequest.asset as GameObject;
-        Player = Instantiate(obj) as GameObject;
+        Player = Instantiate(obj);
         bundle.Unload(false);
         download.Dispose();
         SetBusPosition();
@@ -1115,7 +1115,7 @@ public class CityLevel : MonoBehaviour
     {
         // Instantiated before any placement. Any pose left unset below keeps the values from the
         // ParkPlace prefab.
-        GameObject ObjPallar = Instantiate(ParkPlace) as GameObject;
+        GameObject ObjPallar = Instantiate(ParkPlace);
         if (Mode == 1)
         {
             if (City == 1)

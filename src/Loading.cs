@@ -30,7 +30,7 @@ public class Loading : MonoBehaviour {
 		if (index == BG_Texture.Length) {
 			index--;
 		}
-		Bg.texture = BG_Texture [index] as Texture;
+		Bg.texture = BG_Texture [index];
 	}
 
 	/// <summary>

@@ -26,7 +26,7 @@ public class Loading_Start : MonoBehaviour {
 		if (index == BG_Texture.Length) {
 			index--;
 		}
-		Bg.texture = BG_Texture [index] as Texture;
+		Bg.texture = BG_Texture [index];
 	}
 
 	/// <summary>

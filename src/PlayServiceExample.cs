@@ -633,8 +633,7 @@ public class PlayServiceExample : AndroidNativeExampleBase {
 		// The handler is added per save and removes itself in ActionGameSaveResult, so each save
 		// request gets exactly one subscription.
 		GooglePlaySavedGamesManager.ActionGameSaveResult += ActionGameSaveResult;
-		Texture2D _defaultTexture = Icon;
-		SA.Common.Pattern.Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(currentSaveName, description, _defaultTexture,  json, TotalPlayedTime);
+		SA.Common.Pattern.Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(currentSaveName, description, Icon,  json, TotalPlayedTime);
 	}
 
 }

@@ -175,8 +175,7 @@ public class Splash : MonoBehaviour
         //Level Uploading
         int School_OldValue = PlayerPrefs.GetInt("Level_XP");
         // One level per 3000 XP, starting at 1: 0–2999 gives level 1, 7500 gives level 3.
-        int temLevel = School_OldValue / 3000;
-        int SchoolLevel = temLevel + 1;
+        int SchoolLevel = School_OldValue / 3000 + 1;
         LevelText.text = SchoolLevel.ToString();
         CloudVariables.Level = PlayerPrefs.GetInt("Level_XP");
 
@@ -692,8 +691,7 @@ public class Splash : MonoBehaviour
 
         //Display Level..............
         int School_OldValue = PlayerPrefs.GetInt("Level_XP");
-        int temLevel = School_OldValue / 3000;
-        int SchoolLevel = temLevel + 1;
+        int SchoolLevel = School_OldValue / 3000 + 1;
         LevelText.text = SchoolLevel.ToString();
     }
 
@@ -1245,7 +1243,7 @@ public class Splash : MonoBehaviour
     /// </summary>
     void ChangeLanguage(int temp)
     {
-        Language_Text.text = LanguageName[temp].ToString();
+        Language_Text.text = LanguageName[temp];
 
         if (temp == 0)
         {
@@ -1286,7 +1284,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "ar";
         Current_Language = 6;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1298,7 +1296,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "zh";
         Current_Language = 1;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1310,7 +1308,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "ja";
         Current_Language = 2;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1322,7 +1320,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "ko";
         Current_Language = 3;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1335,7 +1333,7 @@ public class Splash : MonoBehaviour
         LocalizationManager.CurrentLanguageCode = "ru";
 
         Current_Language = 5;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1347,7 +1345,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "es";
         Current_Language = 4;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
         Buttons[CountDemo].enabled = true;
         Hands[CountDemo].SetActive(true);
@@ -1358,7 +1356,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         LocalizationManager.CurrentLanguageCode = "en";
         Current_Language = 0;
-        Language_Text.text = LanguageName[Current_Language].ToString();
+        Language_Text.text = LanguageName[Current_Language];
         PlayerPrefs.SetInt("Current_Language", Current_Language);
 
         Buttons[CountDemo].enabled = true;
@@ -2099,7 +2097,7 @@ public class Splash : MonoBehaviour
                 progressBar.fillAmount = download.progress;
                 // Progress is truncated, not rounded: 0.437 becomes 43 and shows "43%".
                 m_CurrentValue = (int)(download.progress * 100);
-                progresstext.text = m_CurrentValue.ToString(string.Empty) + "%";
+                progresstext.text = m_CurrentValue.ToString() + "%";
                 yield return null;
             }
 

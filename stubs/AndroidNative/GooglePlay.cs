@@ -170,8 +170,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager> 
 	}
 
 	public GPLeaderBoard GetLeaderBoardByName(string name) {
-		GPLeaderBoard b = LeaderBoards.Find(x => x.Name == name);
-		return b ?? GetLeaderBoard(name);
+		return LeaderBoards.Find(x => x.Name == name) ?? GetLeaderBoard(name);
 	}
 
 	public void SubmitScoreById(string id, long score) { Submit(GetLeaderBoard(id), score); }

@@ -11,9 +11,8 @@ public class AndroidDialog {
 	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
 
 	public static AndroidDialog Create(string title, string message, string yes, string no) {
-		AndroidDialog d = new AndroidDialog();
 		Engine.Print("Dialog: " + title + ": " + message + " [" + yes + " / " + no + "]");
-		return d;
+		return new AndroidDialog();
 	}
 }
 

@@ -10,9 +10,9 @@ namespace SA.Common.Pattern {
 
 		public static T Instance {
 			get {
-				if ((Object)_instance == null) {
+				if (_instance == null) {
 					_instance = FindObjectOfType<T>();
-					if ((Object)_instance == null) {
+					if (_instance == null) {
 						GameObject go = new GameObject(typeof(T).Name);
 						DontDestroyOnLoad(go);
 						_instance = go.AddComponent<T>();
