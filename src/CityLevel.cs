@@ -1115,44 +1115,44 @@ public class CityLevel : MonoBehaviour
     {
         // Instantiated before any placement. Any pose left unset below keeps the values from the
         // ParkPlace prefab.
-        GameObject ObjPallar = Instantiate(ParkPlace);
+        GameObject ParkingPlace = Instantiate(ParkPlace);
         if (Mode == 1)
         {
             if (City == 1)
             {
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(-77.37f, 1.43f, 127.45f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-77.37f, 1.43f, 127.45f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(-188.23f, 1.36f, 127.72f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-188.23f, 1.36f, 127.72f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(-216.24f, 1.38f, -25.06f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                    ParkingPlace.transform.position = new Vector3(-216.24f, 1.38f, -25.06f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
                 }
                 else if (Level == 4)
                 {
-                    ObjPallar.transform.position = new Vector3(-385.85f, 1.4f, 140.63f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                    ParkingPlace.transform.position = new Vector3(-385.85f, 1.4f, 140.63f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
                     // Turns the first object found with the "ParkingPlace" tag by 180 degrees in
-                    // local space. That object is not guaranteed to be ObjPallar or one of its
+                    // local space. That object is not guaranteed to be ParkingPlace or one of its
                     // children; with several tagged objects, any one of them may be returned.
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(-622.26f, 1.31f, 69.66f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-622.26f, 1.31f, 69.66f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                 }
                 else if (Level == 6)
                 {
-                    ObjPallar.transform.position = new Vector3(-188.18f, 1.40f, 127.56f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-188.18f, 1.40f, 127.56f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1160,34 +1160,34 @@ public class CityLevel : MonoBehaviour
             {
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(-335.26f, -35.57f, -523.21f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 270f, 0);
+                    ParkingPlace.transform.position = new Vector3(-335.26f, -35.57f, -523.21f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 270f, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(-214f, -35.5f, -647.44f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-214f, -35.5f, -647.44f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(-335.76f, -35.55f, -614.7f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 270f, 0);
+                    ParkingPlace.transform.position = new Vector3(-335.76f, -35.55f, -614.7f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 270f, 0);
                 }
                 else if (Level == 4)
                 {
-                    ObjPallar.transform.position = new Vector3(-185.18f, -35.49f, -131.93f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                    ParkingPlace.transform.position = new Vector3(-185.18f, -35.49f, -131.93f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(-100.46f, -35.6f, -647.81f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                    ParkingPlace.transform.position = new Vector3(-100.46f, -35.6f, -647.81f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
                 }
                 else if (Level == 6)
                 {
-                    ObjPallar.transform.position = new Vector3(346.41f, -35.56f, -781.84f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 90f, 0);
+                    ParkingPlace.transform.position = new Vector3(346.41f, -35.56f, -781.84f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 90f, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1195,34 +1195,34 @@ public class CityLevel : MonoBehaviour
             {
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(318.61f, -252.09f, -610.35f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                    ParkingPlace.transform.position = new Vector3(318.61f, -252.09f, -610.35f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
+                    ParkingPlace.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 0, 0);
+                    ParkingPlace.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 0, 0);
                 }
                 else if (Level == 4)
                 {
-                    ObjPallar.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
+                    ParkingPlace.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
+                    ParkingPlace.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
                 else if (Level == 6)
                 {
-                    ObjPallar.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 95, 0);
+                    ParkingPlace.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 95, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1230,34 +1230,34 @@ public class CityLevel : MonoBehaviour
             {
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(358.31f, -252.12f, -576.5f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -173.5311f, 0);
+                    ParkingPlace.transform.position = new Vector3(358.31f, -252.12f, -576.5f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -173.5311f, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
+                    ParkingPlace.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 0, 0);
+                    ParkingPlace.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 0, 0);
                 }
                 else if (Level == 4)
                 {
-                    ObjPallar.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
+                    ParkingPlace.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
+                    ParkingPlace.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
                 else if (Level == 6)
                 {
-                    ObjPallar.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 95, 0);
+                    ParkingPlace.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 95, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1267,30 +1267,30 @@ public class CityLevel : MonoBehaviour
                 // the level 2 spot.
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(16.98f, 22.96f, 601.92f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -87.0827f, 0);
+                    ParkingPlace.transform.position = new Vector3(16.98f, 22.96f, 601.92f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -87.0827f, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(-556.13f, 22.97f, 175.67f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -178f, 0);
+                    ParkingPlace.transform.position = new Vector3(-556.13f, 22.97f, 175.67f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -178f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(-474.0635f, 22.97f, 552.7396f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 96.3f, 0);
+                    ParkingPlace.transform.position = new Vector3(-474.0635f, 22.97f, 552.7396f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 96.3f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(-556.13f, 22.97f, 175.67f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -178f, 0);
+                    ParkingPlace.transform.position = new Vector3(-556.13f, 22.97f, 175.67f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -178f, 0);
                 }
                 else if (Level == 6)
                 {
                     // Placed much lower than the other city 5 spots, at y = -368.93, which matches
                     // the low level 5 start height of about -372.
-                    ObjPallar.transform.position = new Vector3(247f, -368.93f, -294.37f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 0, 0);
+                    ParkingPlace.transform.position = new Vector3(247f, -368.93f, -294.37f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 0, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1299,34 +1299,34 @@ public class CityLevel : MonoBehaviour
                 // City 6 parking spots equal the city 4 spots for every level.
                 if (Level == 1)
                 {
-                    ObjPallar.transform.position = new Vector3(358.31f, -252.12f, -576.5f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -173.5311f, 0);
+                    ParkingPlace.transform.position = new Vector3(358.31f, -252.12f, -576.5f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -173.5311f, 0);
                 }
                 else if (Level == 2)
                 {
-                    ObjPallar.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
+                    ParkingPlace.transform.position = new Vector3(656.25f, -252.17f, -227.09f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -173.4326f, 0);
                 }
                 else if (Level == 3)
                 {
-                    ObjPallar.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 0, 0);
+                    ParkingPlace.transform.position = new Vector3(675.27f, -252.2f, -236.43f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 0, 0);
                 }
                 else if (Level == 4)
                 {
-                    ObjPallar.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
+                    ParkingPlace.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
                 }
                 else if (Level == 5)
                 {
-                    ObjPallar.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
+                    ParkingPlace.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
                 else if (Level == 6)
                 {
-                    ObjPallar.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
-                    ObjPallar.transform.rotation = Quaternion.Euler(0, 95, 0);
+                    ParkingPlace.transform.position = new Vector3(627.14f, -252.15f, -536.34f);
+                    ParkingPlace.transform.rotation = Quaternion.Euler(0, 95, 0);
                     GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
                 }
             }
@@ -1341,46 +1341,46 @@ public class CityLevel : MonoBehaviour
             {
                 // The x value is -216.98 here, while city 1 level 3 uses -216.24 and a lower
                 // height, so this spot is not a direct copy of that level's spot.
-                ObjPallar.transform.position = new Vector3(-216.98f, 1.32f, -25.11f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                ParkingPlace.transform.position = new Vector3(-216.98f, 1.32f, -25.11f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
             }
             else if (ChallengeNo == 2)
             {
-                ObjPallar.transform.position = new Vector3(-335.76f, -35.55f, -614.7f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 270f, 0);
+                ParkingPlace.transform.position = new Vector3(-335.76f, -35.55f, -614.7f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 270f, 0);
             }
             else if (ChallengeNo == 3)
             {
-                ObjPallar.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
+                ParkingPlace.transform.position = new Vector3(618.42f, -252.11f, -517.05f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, -86.0687f, 0);
             }
             else if (ChallengeNo == 4)
             {
-                ObjPallar.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
+                ParkingPlace.transform.position = new Vector3(378.5933f, -252.11f, -138.5811f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 8.719379f, 0);
                 GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
             }
             else if (ChallengeNo == 5)
             {
-                ObjPallar.transform.position = new Vector3(-622.26f, 1.31f, 69.66f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                ParkingPlace.transform.position = new Vector3(-622.26f, 1.31f, 69.66f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
             }
             else if (ChallengeNo == 6)
             {
-                ObjPallar.transform.position = new Vector3(346.41f, -35.56f, -781.84f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 90, 0);
+                ParkingPlace.transform.position = new Vector3(346.41f, -35.56f, -781.84f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 90, 0);
                 GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
             }
             else if (ChallengeNo == 7)
             {
-                ObjPallar.transform.position = new Vector3(247f, -368.93f, -294.37f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 0, 0);
+                ParkingPlace.transform.position = new Vector3(247f, -368.93f, -294.37f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 0, 0);
                 GameObject.FindGameObjectWithTag("ParkingPlace").transform.localEulerAngles = new Vector3(0, 180f, 0);
             }
             else if (ChallengeNo == 8)
             {
-                ObjPallar.transform.position = new Vector3(-100.46f, -35.6f, -647.81f);
-                ObjPallar.transform.rotation = Quaternion.Euler(0, 180f, 0);
+                ParkingPlace.transform.position = new Vector3(-100.46f, -35.6f, -647.81f);
+                ParkingPlace.transform.rotation = Quaternion.Euler(0, 180f, 0);
             }
         }
     }

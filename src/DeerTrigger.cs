@@ -9,9 +9,9 @@ public class DeerTrigger : MonoBehaviour {
 
     public void Run()
     {
-        foreach (DeerRun i in Deers)
+        foreach (DeerRun deer in Deers)
         {
-            i.RunDeer();
+            deer.RunDeer();
         }
     }
 }

@@ -81,11 +81,11 @@ public class PlayArea : MonoBehaviour
 
 		// Color choices are saved per vehicle under keys such as "0_CurrentColor". A missing key
 		// reads as 0, which selects the first paint.
-		int SelectedCar = PlayerPrefs.GetInt(0 + "_CurrentColor");
-		Carmat[0].color = CarPaint[SelectedCar];
+		int Car1Color = PlayerPrefs.GetInt(0 + "_CurrentColor");
+		Carmat[0].color = CarPaint[Car1Color];
 
-		int SelectedCar1 = PlayerPrefs.GetInt(8 + "_CurrentColor");
-		Carmat[1].color = CarPaint[SelectedCar1];
+		int Car9Color = PlayerPrefs.GetInt(8 + "_CurrentColor");
+		Carmat[1].color = CarPaint[Car9Color];
 
         // GameOver stays true until the tutorial, steering choice or challenge panel is closed.
         // That keeps Update from running the timer or rules before play starts.

@@ -173,9 +173,9 @@ public class Splash : MonoBehaviour
         CloudVariables.Total_Seconds = PlayerPrefs.GetInt("School_Total_HR");
 
         //Level Uploading
-        int School_OldValue = PlayerPrefs.GetInt("Level_XP");
+        int LevelXP = PlayerPrefs.GetInt("Level_XP");
         // One level per 3000 XP, starting at 1: 0–2999 gives level 1, 7500 gives level 3.
-        int SchoolLevel = School_OldValue / 3000 + 1;
+        int SchoolLevel = LevelXP / 3000 + 1;
         LevelText.text = SchoolLevel.ToString();
         CloudVariables.Level = PlayerPrefs.GetInt("Level_XP");
 
@@ -690,8 +690,8 @@ public class Splash : MonoBehaviour
         PlayerPrefs.SetInt("School_TotalHoursSubmit", TotalHr);
 
         //Display Level..............
-        int School_OldValue = PlayerPrefs.GetInt("Level_XP");
-        int SchoolLevel = School_OldValue / 3000 + 1;
+        int LevelXP = PlayerPrefs.GetInt("Level_XP");
+        int SchoolLevel = LevelXP / 3000 + 1;
         LevelText.text = SchoolLevel.ToString();
     }
 
@@ -727,8 +727,8 @@ public class Splash : MonoBehaviour
                 {
                     volume.SetTerm("on");
                     // This assumes the "forSound" object exists. Only ClickSound checks for it.
-                    GameObject gameObject1 = GameObject.Find("forSound");
-                    BGSound BGsound = gameObject1.GetComponent<BGSound>();
+                    GameObject soundObject = GameObject.Find("forSound");
+                    BGSound BGsound = soundObject.GetComponent<BGSound>();
                     BGsound.BackGroundSound.volume = 1;
                 }
                 else
@@ -749,8 +749,8 @@ public class Splash : MonoBehaviour
         Localize music = Music_Text.GetComponent<Localize>();
         if (PlayerPrefs.GetInt("sound1") == 0)
         {
-            GameObject gameObject1 = GameObject.Find("forSound");
-            BGSound BGsound = gameObject1.GetComponent<BGSound>();
+            GameObject soundObject = GameObject.Find("forSound");
+            BGSound BGsound = soundObject.GetComponent<BGSound>();
             BGsound.bgStop();
             music.SetTerm("OFF");
             PlayerPrefs.SetInt("sound1", 1);
@@ -759,8 +759,8 @@ public class Splash : MonoBehaviour
         }
         else
         {
-            GameObject gameObject1 = GameObject.Find("forSound");
-            BGSound BGsound = gameObject1.GetComponent<BGSound>();
+            GameObject soundObject = GameObject.Find("forSound");
+            BGSound BGsound = soundObject.GetComponent<BGSound>();
             BGsound.bgPlay();
             BGsound.BackGroundSound.volume = 1;
             music.SetTerm("on");
@@ -775,16 +775,16 @@ public class Splash : MonoBehaviour
 
         if (PlayerPrefs.GetInt("soundImage") != 1)
         {
-            GameObject gameObject1 = GameObject.Find("forSound");
-            BGSound BGsound = gameObject1.GetComponent<BGSound>();
+            GameObject soundObject = GameObject.Find("forSound");
+            BGSound BGsound = soundObject.GetComponent<BGSound>();
             BGsound.bgPlay();
             vol.SetTerm("on");
 
         }
         else
         {
-            GameObject gameObject1 = GameObject.Find("forSound");
-            BGSound BGsound = gameObject1.GetComponent<BGSound>();
+            GameObject soundObject = GameObject.Find("forSound");
+            BGSound BGsound = soundObject.GetComponent<BGSound>();
             BGsound.bgStop();
             BGsound.BackGroundSound.volume = 1;
             vol.SetTerm("OFF");
@@ -795,10 +795,10 @@ public class Splash : MonoBehaviour
 
     public void ClickSound()
     {
-        GameObject gameObject = GameObject.Find("forSound");
-        if (gameObject)
+        GameObject soundObject = GameObject.Find("forSound");
+        if (soundObject)
         {
-            BGSound sound = gameObject.GetComponent<BGSound>();
+            BGSound sound = soundObject.GetComponent<BGSound>();
             sound.BTEffect();
         }
     }
@@ -1159,8 +1159,8 @@ public class Splash : MonoBehaviour
         PaintXP.gameObject.SetActive(false);
         Add.HideBannerAds();
 
-        string CarName = CurrentVehicle + "_CurrentColor";
-        CarPaint.instance.Color[PlayerPrefs.GetInt(CarName)].GetComponent<UICenterOnClick>().CenterClick();
+        string CurrentColorKey = CurrentVehicle + "_CurrentColor";
+        CarPaint.instance.Color[PlayerPrefs.GetInt(CurrentColorKey)].GetComponent<UICenterOnClick>().CenterClick();
         Mode = 5;
     }
 
@@ -1241,35 +1241,35 @@ public class Splash : MonoBehaviour
     /// The index-to-code mapping here must match the index each single-language handler below
     /// assigns.
     /// </summary>
-    void ChangeLanguage(int temp)
+    void ChangeLanguage(int language)
     {
-        Language_Text.text = LanguageName[temp];
+        Language_Text.text = LanguageName[language];
 
-        if (temp == 0)
+        if (language == 0)
         {
             LocalizationManager.CurrentLanguageCode = "en";
         }
-        else if (temp == 1)
+        else if (language == 1)
         {
             LocalizationManager.CurrentLanguageCode = "zh";
         }
-        else if (temp == 2)
+        else if (language == 2)
         {
             LocalizationManager.CurrentLanguageCode = "ja";
         }
-        else if (temp == 3)
+        else if (language == 3)
         {
             LocalizationManager.CurrentLanguageCode = "ko";
         }
-        else if (temp == 4)
+        else if (language == 4)
         {
             LocalizationManager.CurrentLanguageCode = "es";
         }
-        else if (temp == 5)
+        else if (language == 5)
         {
             LocalizationManager.CurrentLanguageCode = "ru";
         }
-        else if (temp == 6)
+        else if (language == 6)
         {
             LocalizationManager.CurrentLanguageCode = "ar";
         }
@@ -1454,7 +1454,7 @@ public class Splash : MonoBehaviour
 
     void ChangeControll()
     {
-        int temp = PlayerPrefs.GetInt("Controller");
+        int controller = PlayerPrefs.GetInt("Controller");
 
         foreach (UIButton x in Controllers)
         {
@@ -1465,20 +1465,20 @@ public class Splash : MonoBehaviour
             x.color = new Color32(255, 255, 255, 255);
         }
 
-        Controllers[temp].defaultColor = new Color32(255, 211, 0, 255);
-        Controller_Labels[temp].color = new Color32(255, 211, 0, 255);
+        Controllers[controller].defaultColor = new Color32(255, 211, 0, 255);
+        Controller_Labels[controller].color = new Color32(255, 211, 0, 255);
 
-        if (temp == 0)
+        if (controller == 0)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = false;
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
         }
-        else if (temp == 1)
+        else if (controller == 1)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = false;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
         }
-        else if (temp == 2)
+        else if (controller == 2)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = true;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
@@ -1554,15 +1554,15 @@ public class Splash : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the vehicle at CurrentVehicle for type Temp (0 car, 1 bus). It wraps the index (cars
+    /// Shows the vehicle at CurrentVehicle for Type (0 car, 1 bus). It wraps the index (cars
     /// 0–8, buses 0–4), sets the buy/select/paint buttons from ownership, fills in the stats and
     /// shows the vehicle, downloading it if missing. All stat and price arrays need 9 car and 5 bus
     /// entries.
     /// </summary>
-    public void ShowBus(int Temp)
+    public void ShowBus(int Type)
     {
 
-        if (Temp == 0)
+        if (Type == 0)
         {
             if (CurrentVehicle > 8)
             {
@@ -1910,13 +1910,13 @@ public class Splash : MonoBehaviour
     {
 
         string PickedCarColor = CurrentVehicle + "_Color_" + SelectedColor;
-        string CarName = CurrentVehicle + "_CurrentColor";
+        string CurrentColorKey = CurrentVehicle + "_CurrentColor";
 
         if (PlayerPrefs.GetInt(PickedCarColor) == 1)
         {
             PaintCoin.gameObject.SetActive(false);
             PaintXP.gameObject.SetActive(false);
-            PlayerPrefs.SetInt(CarName, SelectedColor);
+            PlayerPrefs.SetInt(CurrentColorKey, SelectedColor);
         }
         else
         {
@@ -1931,7 +1931,7 @@ public class Splash : MonoBehaviour
     {
         ClickSound();
         string PickedCarColor = CurrentVehicle + "_Color_" + (SelectedColor);
-        string CarName = CurrentVehicle + "_CurrentColor";
+        string CurrentColorKey = CurrentVehicle + "_CurrentColor";
 
         // The check uses >=, so an exact balance works: 25 coins buys a colour and leaves 0.
         if (PlayerPrefs.GetInt("School_Total_Coins") >= 25)
@@ -1939,7 +1939,7 @@ public class Splash : MonoBehaviour
             PlayerPrefs.SetInt("School_Total_Coins", PlayerPrefs.GetInt("School_Total_Coins") - 25);
             UpdateCoins();
             PlayerPrefs.SetInt(PickedCarColor, 1);
-            PlayerPrefs.SetInt(CarName, SelectedColor);
+            PlayerPrefs.SetInt(CurrentColorKey, SelectedColor);
             PaintCoin.gameObject.SetActive(false);
             PaintXP.gameObject.SetActive(false);
         }
@@ -1958,7 +1958,7 @@ public class Splash : MonoBehaviour
     {
         ClickSound();
         string PickedCarColor = CurrentVehicle + "_Color_" + (SelectedColor);
-        string CarName = CurrentVehicle + "_CurrentColor";
+        string CurrentColorKey = CurrentVehicle + "_CurrentColor";
 
         // Same rule with XP: 1300 XP leaves 100 after a 1200 XP colour.
         if (PlayerPrefs.GetInt("School_Total_XP") >= 1200)
@@ -1966,7 +1966,7 @@ public class Splash : MonoBehaviour
             PlayerPrefs.SetInt("School_Total_XP", PlayerPrefs.GetInt("School_Total_XP") - 1200);
             UpdateXP();
             PlayerPrefs.SetInt(PickedCarColor, 1);
-            PlayerPrefs.SetInt(CarName, SelectedColor);
+            PlayerPrefs.SetInt(CurrentColorKey, SelectedColor);
             PaintXP.gameObject.SetActive(false);
             PaintCoin.gameObject.SetActive(false);
         }
@@ -1989,7 +1989,7 @@ public class Splash : MonoBehaviour
 
     public string[] CarUrl, BusUrl;
 
-    GameObject waterCraftGO;
+    GameObject vehicleGO;
     public Text loadingText;
     public GameObject loadingObj;
 
@@ -1998,19 +1998,19 @@ public class Splash : MonoBehaviour
     /// Disables both arrows at 30% alpha so the selected index cannot change while LoadObj is
     /// running. They are enabled again when LoadObj reaches its end or its download fails.
     /// </summary>
-    public void Load(string watercraftName)
+    public void Load(string vehicleName)
     {
         LeftB.defaultColor = new Color(0.196f, 0.373f, 0.463f, 0.3f);
         LeftB.enabled = false;
         RightB.defaultColor = new Color(0.196f, 0.373f, 0.463f, 0.3f);
         RightB.enabled = false;
 
-        if (waterCraftGO)
+        if (vehicleGO)
         {
-            Destroy(waterCraftGO);
+            Destroy(vehicleGO);
         }
 
-        StartCoroutine(LoadObj(watercraftName));
+        StartCoroutine(LoadObj(vehicleName));
     }
 
     public GameObject progressObject;
@@ -2029,7 +2029,7 @@ public class Splash : MonoBehaviour
     /// list. The version number 1 must be the same here and in every IsVersionCached call, or a
     /// cached bundle is treated as missing and downloaded again.
     /// </summary>
-    IEnumerator LoadObj(string watercraftName)
+    IEnumerator LoadObj(string vehicleName)
     {
         // The type and slot are taken when loading starts, since a mode or type switch resets
         // CurrentVehicle and the arrows while the load runs.
@@ -2045,7 +2045,7 @@ public class Splash : MonoBehaviour
             if (string.IsNullOrEmpty(download.error))
             {
                 AssetBundle bundle = download.assetBundle;
-                AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(watercraftName, typeof(GameObject));
+                AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(vehicleName, typeof(GameObject));
                 yield return bundleRequest;
 
                 if (Type == 0)
@@ -2117,7 +2117,7 @@ public class Splash : MonoBehaviour
             }
 
             AssetBundle bundle = download.assetBundle;
-            AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(watercraftName, typeof(GameObject));
+            AssetBundleRequest bundleRequest = bundle.LoadAssetAsync(vehicleName, typeof(GameObject));
             yield return bundleRequest;
 
             if (Type == 0)
