@@ -15,7 +15,7 @@ public class CloudTests : GameTest {
 		StartGame ();
 	}
 
-	// Job 11: a new save keeps the progress; picking it on a fresh profile puts it all back.
+	// A new save keeps the progress; picking it on a fresh profile puts it all back.
 	[Fact]
 	public void SavedGameComesBackOnAFreshProfile () {
 		StartWithProgress ();
@@ -28,7 +28,7 @@ public class CloudTests : GameTest {
 			new[] { "XP", "Coins", "KM", "HR", "Level" }.Select (Text));
 	}
 
-	// Job 11: not signed in, the saved-games button shows the not-connected popup.
+	// Not signed in, the saved-games button shows the not-connected popup.
 	[Fact]
 	public void SavedGamesNeedSignIn () {
 		Engine.Online = false;
@@ -37,7 +37,7 @@ public class CloudTests : GameTest {
 		Assert.True (Shown ("NotConnected"));
 	}
 
-	// Job 11: a save that fails (signed out while it is made) shows no saved message.
+	// A save that fails (signed out while it is made) shows no saved message.
 	[Fact]
 	public void FailedSaveShowsNoSavedMessage () {
 		StartWithProgress ();
@@ -48,7 +48,7 @@ public class CloudTests : GameTest {
 		Assert.False (Shown ("GameSaved"));
 	}
 
-	// Job 12: each value on its own board, achievements at their thresholds; clearing the
+	// Each value on its own board, achievements at their thresholds; clearing the
 	// account signs out and the advertising id is answered.
 	[Fact]
 	public void BoardsAndAchievements () {

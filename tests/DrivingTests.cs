@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 16-21: a level driven through the host (speed and inputs set on the car, zones touched,
-/// walls hit, HUD buttons clicked), then the rules those jobs rest on.
+/// A level driven through the host (speed and inputs set on the car, zones touched, walls hit, HUD
+/// buttons clicked): whole runs first, then the rules they rest on.
 /// </summary>
 public class DrivingTests : GameTest {
 
@@ -38,9 +38,9 @@ public class DrivingTests : GameTest {
 			Run (commands);
 	}
 
-	// ---------- one test a job
+	// ---------- whole runs
 
-	// Job 16: belt, speed limit, red light, and mistakes up to the level's allowance lose.
+	// Belt, speed limit, red light, and mistakes up to the level's allowance lose.
 	[Fact]
 	public void RoadRulesScoreAndMistakesLose () {
 		Drive ();
@@ -61,7 +61,7 @@ public class DrivingTests : GameTest {
 		Assert.True (Pref ("School_Total_KM") > 0);
 	}
 
-	// Job 17: a clean run parked facing the bay for 2 s.
+	// A clean run parked facing the bay for 2 s.
 	[Fact]
 	public void ParkingWinsWithStarsAndUnlocksTheNextLevel () {
 		Drive ();
@@ -79,7 +79,7 @@ public class DrivingTests : GameTest {
 		Assert.Equal (500, Pref ("School_Total_XP"));
 	}
 
-	// Job 18: free ride runs dry with gas, the refuel video fills the tank and play goes on.
+	// Free ride runs dry with gas, the refuel video fills the tank and play goes on.
 	[Fact]
 	public void FreeRideFuelRunsOutAndTheVideoRefuels () {
 		Drive ("Free_Mode", "FreeRide_City1");
@@ -95,7 +95,7 @@ public class DrivingTests : GameTest {
 		Assert.True (Car.engineRunning);
 	}
 
-	// Job 19: pause stops time after its panel shows, resume restarts it, home adds the minutes once.
+	// Pause stops time after its panel shows, resume restarts it, home adds the minutes once.
 	[Fact]
 	public void PauseResumeAndHome () {
 		Drive ();
@@ -120,7 +120,7 @@ public class DrivingTests : GameTest {
 		Assert.Equal ("0.62 KM", Text ("KM"));
 	}
 
-	// Job 20: the HUD's vehicle controls.
+	// The HUD's vehicle controls.
 	[Fact]
 	public void VehicleControlsWork () {
 		Drive ();
@@ -154,7 +154,7 @@ public class DrivingTests : GameTest {
 		Assert.True (Shown ("Interior_Dashboard"));
 	}
 
-	// Job 21: on first run the hand shows one control at a time; after step 28 all controls work.
+	// On first run the hand shows one control at a time; after step 28 all controls work.
 	[Fact]
 	public void PlayTutorialShowsOneControlAtATime () {
 		Drive (start: "CloseTutorialClick", firstRun: true);

@@ -15,7 +15,7 @@ public class LevelTests : GameTest {
 
 	static PlayArea Play { get { return PlayArea.instance; } }
 
-	// Job 13: a career level goes through Loading to its city scene with PlayArea on top; home goes back.
+	// A career level goes through Loading to its city scene with PlayArea on top; home goes back.
 	[Fact]
 	public void CareerLevelLoadsItsCityAndGoesHome () {
 		PlayerPrefs.SetInt ("2_UnlockLevel", 2);
@@ -37,7 +37,7 @@ public class LevelTests : GameTest {
 		Assert.Equal ("Splash", Engine.ActiveScene);
 	}
 
-	// Job 14: the vehicle at its start pose, the mistakes allowed and the weather preset.
+	// The vehicle at its start pose, the mistakes allowed and the weather preset.
 	[Fact]
 	public void LevelSetsUpVehicleMistakesAndWeather () {
 		PlayerPrefs.SetInt ("2_UnlockLevel", 2);
@@ -61,7 +61,7 @@ public class LevelTests : GameTest {
 		Assert.Equal (1, weather.LightningScript.Strikes);
 	}
 
-	// Job 15: the steering choice starts play with the engine on and the camera on the vehicle.
+	// The steering choice starts play with the engine on and the camera on the vehicle.
 	[Fact]
 	public void SteeringChoiceStartsPlay () {
 		PlayerPrefs.SetInt ("SchoolDrivingDemoPlayArea", 12345);

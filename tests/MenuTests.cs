@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3 to 10: the Splash menu's settings, garage, paint, navigation, gifts, tutorial and packs.
+/// The Splash menu's settings, garage, paint, navigation, gifts, tutorial and packs.
 /// </summary>
 public class MenuTests : GameTest {
 
@@ -28,7 +28,7 @@ public class MenuTests : GameTest {
 			Run ("click Splash.Vehicle_RightClick", "wait 1");
 	}
 
-	// Job 3: language clamps at both ends; transmission, units, music and name; all come back.
+	// Language clamps at both ends; transmission, units, music and name; all come back.
 	[Fact]
 	public void SettingsAreSavedAndComeBackOnRestart () {
 		StartGame ();
@@ -57,7 +57,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("日本語", Text ("Language"));
 	}
 
-	// Job 3: the music starts with a new run unless the player turned it off.
+	// The music starts with a new run unless the player turned it off.
 	[Fact]
 	public void MusicFollowsItsSettingOverARestart () {
 		StartGame ();
@@ -69,7 +69,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("OFF", Text ("Music"));
 	}
 
-	// Job 3: the steering choice sets RCC_Settings and is highlighted, also after a restart.
+	// The steering choice sets RCC_Settings and is highlighted, also after a restart.
 	[Theory]
 	[InlineData ("SteeringClick", "Steering", false, true)]
 	[InlineData ("ArrowClick", "Arrows", false, false)]
@@ -85,7 +85,7 @@ public class MenuTests : GameTest {
 		}
 	}
 
-	// Job 4: left from car 0 wraps to car 8 (not owned: buy buttons), right from car 8 back to car 0.
+	// Left from car 0 wraps to car 8 (not owned: buy buttons), right from car 8 back to car 0.
 	[Fact]
 	public void GarageWrapsBetweenTheLastAndFirstCar () {
 		StartGame ();
@@ -98,7 +98,7 @@ public class MenuTests : GameTest {
 		Assert.True (Active ("Select") && Active ("Paint") && !Active ("Buy_XP"));
 	}
 
-	// Job 4: a car not yet here downloads with a % and the arrows greyed, then shows.
+	// A car not yet here downloads with a % and the arrows greyed, then shows.
 	[Fact]
 	public void CarDownloadsWithProgressThenShows () {
 		StartGame ();
@@ -115,7 +115,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("170 HP", Text ("HP"));
 	}
 
-	// Job 4: offline, a car not cached shows the popup and the index stays (also from a downloaded
+	// Offline, a car not cached shows the popup and the index stays (also from a downloaded
 	// car); cars here and cached bundles still show.
 	[Fact]
 	public void OfflineOnlyCarsHereOrCachedShow () {
@@ -135,7 +135,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("150 HP", Text ("HP"));
 	}
 
-	// Job 4: a download cut off partway shows the popup and gives the arrows and screen back.
+	// A download cut off partway shows the popup and gives the arrows and screen back.
 	[Fact]
 	public void DownloadCutOffShowsThePopup () {
 		StartGame ();
@@ -145,7 +145,7 @@ public class MenuTests : GameTest {
 		Assert.False (Active ("LoadingObj") || Active ("Progress"));
 	}
 
-	// Job 4: a switch to the buses while a car downloads keeps the car in its own slot, hidden.
+	// A switch to the buses while a car downloads keeps the car in its own slot, hidden.
 	[Fact]
 	public void SwitchDuringADownloadKeepsTheCarInItsSlot () {
 		StartGame ();
@@ -156,7 +156,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("Bus1(Clone)", S.Bus_Array [0].name);
 	}
 
-	// Job 4: offline, the step after a wrap is checked against the vehicle it leads to.
+	// Offline, the step after a wrap is checked against the vehicle it leads to.
 	[Theory]
 	[InlineData ("click Splash.Vehicle_LeftClick", "Vehicle_LeftClick", "400 HP")]
 	[InlineData ("click Splash.Vehicle_LeftClick,click Splash.Vehicle_RightClick", "Vehicle_RightClick", "120 HP")]
@@ -171,7 +171,7 @@ public class MenuTests : GameTest {
 		Assert.True (S.RightB.enabled && S.LeftB.enabled);
 	}
 
-	// Job 5: exactly the price of car 3 pays it all and owns it; one short shows the popup.
+	// Exactly the price of car 3 pays it all and owns it; one short shows the popup.
 	[Theory]
 	[InlineData ("Vehicle_BuyClick", "School_Total_XP", 0, "EnoughXP")]
 	[InlineData ("Vehicle_BuyClick", "School_Total_XP", 1, "EnoughXP")]
@@ -190,7 +190,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (enough, Active ("Select"));
 	}
 
-	// Job 6: colour 4 bought for 25 coins becomes car 0's colour; an owned pick needs no payment;
+	// Colour 4 bought for 25 coins becomes car 0's colour; an owned pick needs no payment;
 	// after a restart the garage car wears the saved colour, not the last preview nor colour 0,
 	// though that is owned too.
 	[Fact]
@@ -214,7 +214,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (4, Pref ("0_CurrentColor"));
 	}
 
-	// Job 6: one short of a colour's price shows the popup and changes nothing.
+	// One short of a colour's price shows the popup and changes nothing.
 	[Theory]
 	[InlineData ("CarPaint_Coins", "School_Total_Coins", 24, "EnoughCoin")]
 	[InlineData ("CarPaint_XP", "School_Total_XP", 1199, "EnoughXP")]
@@ -226,7 +226,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ((have, 0, 0), (Pref (key), Pref ("0_Color_4"), Pref ("0_CurrentColor")));
 	}
 
-	// Job 7: each mode sets Mode, Select opens its panel, the coin shop closes back to that panel.
+	// Each mode sets Mode, Select opens its panel, the coin shop closes back to that panel.
 	[Theory]
 	[InlineData ("Career_Mode", 1, "ChooseLevel", "ChooseLevelBack")]
 	[InlineData ("Free_Mode", 2, "FreeRides", "FreeRidesBack")]
@@ -242,7 +242,7 @@ public class MenuTests : GameTest {
 		Assert.True (!Shown ("CoinBack") && Shown (back));
 	}
 
-	// Job 7: more games, privacy and rate-us open their URLs; Exit quits.
+	// More games, privacy and rate-us open their URLs; Exit quits.
 	[Fact]
 	public void LinksOpenAndExitQuits () {
 		StartGame ();
@@ -257,7 +257,7 @@ public class MenuTests : GameTest {
 		Assert.True (Engine.QuitCalled);
 	}
 
-	// Job 8: the Facebook like gives 5 coins, then its button is greyed out for good; rate-us gives 5.
+	// The Facebook like gives 5 coins, then its button is greyed out for good; rate-us gives 5.
 	[Fact]
 	public void FacebookLikeOnceAndRateUsGiveCoins () {
 		StartGame ();
@@ -275,7 +275,7 @@ public class MenuTests : GameTest {
 		Assert.Contains ("play.google.com", Engine.OpenedUrls.Last ());
 	}
 
-	// Job 8: offline a video shows the popup; online it grants its prize and the label follows.
+	// Offline a video shows the popup; online it grants its prize and the label follows.
 	[Theory]
 	[InlineData ("WatchVideo_XPClick", "School_Total_XP", "XP", 500)]
 	[InlineData ("WatchVideo_CoinClick", "School_Total_Coins", "Coins", 5)]
@@ -290,7 +290,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (prize.ToString (), Text (label));
 	}
 
-	// Job 9: language picker first, then one hand a step; show again resets, never turns all off.
+	// Language picker first, then one hand a step; show again resets, never turns all off.
 	[Fact]
 	public void MenuTutorialStepsResetsAndTurnsOff () {
 		StartGame ();
@@ -317,7 +317,7 @@ public class MenuTests : GameTest {
 		Assert.False (Shown ("LanguagePicker") || Active ("ShowTutorial"));
 	}
 
-	// Job 10: bought packs show "Purchased" and are disabled; with Remove_ads no banner shows, else
+	// Bought packs show "Purchased" and are disabled; with Remove_ads no banner shows, else
 	// the banner shows again once in play.
 	[Theory]
 	[InlineData (0, "$1.99", "$0.99")]

@@ -21,7 +21,7 @@ public class PropTests : GameTest {
 		return Object.FindObjectOfType<Arrow> ().Arrows [int.Parse (arrow)].activeSelf;
 	}
 
-	// Job 22: in city 1 three arrows show; passing them in order moves on, then the bay is placed.
+	// In city 1 three arrows show; passing them in order moves on, then the bay is placed.
 	[Fact]
 	public void ArrowsPassedInOrderPlaceTheBay () {
 		Drive ("Career_Mode", "City1_Level1");
@@ -59,7 +59,7 @@ public class PropTests : GameTest {
 		Assert.Equal (new[] { (lit + 2) % 6 }, Enumerable.Range (0, 6).Where (i => arrows [i].material.color == yellow));
 	}
 
-	// Job 23: the bus dashboard follows the player's bus; with no UI type it switches off.
+	// The bus dashboard follows the player's bus; with no UI type it switches off.
 	[Fact]
 	public void BusDashboardFollowsTheBus () {
 		PlayerPrefs.SetInt ("Metrics", 1);
@@ -82,7 +82,7 @@ public class PropTests : GameTest {
 		Assert.False (dash.gameObject.activeSelf);
 	}
 
-	// Job 24: driving into the deer trigger its way (free ride city 1 starts so) makes the deer run
+	// Driving into the deer trigger its way (free ride city 1 starts so) makes the deer run
 	// along its facing; at the rock it goes back to its start.
 	[Fact]
 	public void DeerRunsToTheRockAndGoesBack () {
@@ -106,7 +106,7 @@ public class PropTests : GameTest {
 		Assert.False (Object.FindObjectOfType<DeerRun> ().Run);
 	}
 
-	// Job 25: a full brake stops and idles the rider once; releasing starts and runs once.
+	// A full brake stops and idles the rider once; releasing starts and runs once.
 	[Fact]
 	public void BicycleStopsAndStartsOnce () {
 		Drive ("Free_Mode", "FreeRide_City2");
@@ -119,7 +119,7 @@ public class PropTests : GameTest {
 		Assert.Equal (new[] { "Run", "Stop", "Idle", "Start", "Run" }, rider.Triggers);
 	}
 
-	// Job 26: a crash shakes the player's camera within shakeAmount for its duration, then puts it
+	// A crash shakes the player's camera within shakeAmount for its duration, then puts it
 	// back at rest.
 	[Fact]
 	public void CrashShakesTheCameraThenRests () {
@@ -136,7 +136,7 @@ public class PropTests : GameTest {
 		Assert.Equal (rest, camera.localPosition);
 	}
 
-	// Job 27: the Loading screen's spinner turns about Z at its rate.
+	// The Loading screen's spinner turns about Z at its rate.
 	[Fact]
 	public void LoadingSpinnerTurns () {
 		StartGame ();
@@ -147,7 +147,7 @@ public class PropTests : GameTest {
 		Assert.Equal (270, ((spinner.eulerAngles.z - z) % 360 + 360) % 360, 1);
 	}
 
-	// Job 28: the billboard faces the camera; the 2D demo moves the camera a tenth of the view a second.
+	// The billboard faces the camera; the 2D demo moves the camera a tenth of the view a second.
 	[Fact]
 	public void WeatherMakerBillboardAndDemo () {
 		Drive ("Career_Mode", "City1_Level1");
@@ -157,7 +157,7 @@ public class PropTests : GameTest {
 		Assert.Equal (0.1f * 10 * 16 / 9f, Camera.main.transform.position.x, 1);
 	}
 
-	// Job 29: while an untagged collider stays in the sensor, the detector draws its ray.
+	// While an untagged collider stays in the sensor, the detector draws its ray.
 	[Fact]
 	public void DetectorDrawsItsRayWhileAnObstacleStays () {
 		Drive ("Career_Mode", "City1_Level1");

@@ -5,7 +5,7 @@ using Xunit;
 
 public class StartTests : GameTest {
 
-	// Job 1: the startup count, the tip, and what outlives the change to Splash.
+	// The startup count, the tip, and what outlives the change to Splash.
 	[Fact]
 	public void LoadingCountsToSplashKeepingSoundAndAds () {
 		Engine.LoadScene ("Loading_Start");
@@ -29,7 +29,7 @@ public class StartTests : GameTest {
 		Assert.True (Object.FindObjectOfType<GoogleMobileAdsDemoScript> ());
 	}
 
-	// Job 2: the home screen from a player's prefs; a first run owns the first car and bus.
+	// The home screen from a player's prefs; a first run owns the first car and bus.
 	[Fact]
 	public void HomeScreenShowsTheProgress () {
 		PlayerPrefs.SetInt ("School_Total_XP", 12345);
